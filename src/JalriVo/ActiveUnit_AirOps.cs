@@ -1,0 +1,20 @@
+using BELREREX;
+
+namespace JalriVo
+{
+	public class ActiveUnit_AirOps
+	{
+		protected ActiveUnit activeUnit_0;
+
+		protected Aircraft[] mLandingQueueAircraft;
+
+		protected string[] mLandingQueue;
+
+		public ActiveUnit_AirOps(ref ActiveUnit activeUnit)
+		{
+			mLandingQueueAircraft = new Aircraft[0];
+			mLandingQueue = new string[0];
+			activeUnit_0 = activeUnit;
+		}
+	}
+}

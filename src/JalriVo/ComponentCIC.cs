@@ -1,0 +1,11 @@
+namespace JalriVo
+{
+    public sealed class ComponentCIC : PlatformComponent
+    {
+        public ComponentCIC(ActiveUnit activeUnit, string name)
+            : base(activeUnit)
+        {
+            Name = name;
+        }
+    }
+}
