@@ -1,7 +1,7 @@
 using System;
 using Microsoft.VisualBasic;
 using JalriVo;
-using JalriVo.Doctrine;
+using static JalriVo.Doctrine;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace BELREREX

@@ -297,6 +297,10 @@ namespace BELREREX
         }
     }
 
+    public interface Interface6
+    {
+    }
+
     public interface IDisplacement
     {
         float GetDisplacementEmpty();

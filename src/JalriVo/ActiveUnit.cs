@@ -283,6 +283,7 @@ namespace JalriVo
 		public void SetInitDamagePoints(int value)
 		{
 			nInitDamagePoints = value;
+			fDamagePoints = value;
 		}
 
 		public string UnitTypeStr()

@@ -89,7 +89,7 @@ namespace JalriVo
                     var speeds = new System.Collections.Generic.HashSet<int>();
                     foreach (ComponentEngine engine in mActiveUnit.GetEngineList())
                     {
-                        var altBands = engine.altBand_0;
+                        var altBands = engine.AltBands;
                         foreach (AltBand altBand in altBands)
                         {
                             speeds.Add(altBand.method_0());
@@ -127,13 +127,13 @@ namespace JalriVo
                 AltBand result = default;
                 if (mActiveUnit.bWeaponTorpedo)
                 {
-                    return mActiveUnit.GetEngineList()[0].altBand_0[0];
+                    return mActiveUnit.GetEngineList()[0].AltBands[0];
                 }
                 if (mActiveUnit.bIsShip)
                 {
-                    return (mActiveUnit.GetEngineList()[0].altBand_0.Length == 0) ? null : mActiveUnit.GetEngineList()[0].altBand_0[0];
+                    return (mActiveUnit.GetEngineList()[0].AltBands.Length == 0) ? null : mActiveUnit.GetEngineList()[0].AltBands[0];
                 }
-                var bands = mActiveUnit.GetEngineList()[0].altBand_0;
+                var bands = mActiveUnit.GetEngineList()[0].AltBands;
                 int num = bands.Length - 1;
                 for (int i = 0; i <= num; i++)
                 {

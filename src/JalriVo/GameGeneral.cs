@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Text;
 using Microsoft.VisualBasic.CompilerServices;
 using System.IO;
 using System.Threading;
@@ -11,17 +13,17 @@ namespace JalriVo
     public sealed class GameGeneral
     {
         /// <summary>
-        /// All paths are fixed at type initialisation under the application base directory.
-        /// Changing sAppDir later does not move the others.
+        /// sAppDir starts as the application base directory, and every other path lies under it
+        /// and follows it when it changes (BELREREXServer.Init).
         /// </summary>
         public static string sAppDir = AppDomain.CurrentDomain.BaseDirectory;
-        public static string sScenariosPath = Path.Combine(GameGeneral.sAppDir, "Scenarios");
-        public static string sTempPath = Path.Combine(GameGeneral.sAppDir, "Temp");
-        public static string sAttachmentRepoPath = Path.Combine(GameGeneral.sAppDir, "AttachmentRepo");
-        public static string sDBPath = Path.Combine(GameGeneral.sAppDir, "DB");
-        public static string sGISPath = Path.Combine(GameGeneral.sAppDir, "GIS");
-        public static string sLogsPath = Path.Combine(GameGeneral.sAppDir, "Logs");
-        public static string sConfigPath = Path.Combine(GameGeneral.sAppDir, "Config");
+        public static string sScenariosPath => Path.Combine(GameGeneral.sAppDir, "Scenarios");
+        public static string sTempPath => Path.Combine(GameGeneral.sAppDir, "Temp");
+        public static string sAttachmentRepoPath => Path.Combine(GameGeneral.sAppDir, "AttachmentRepo");
+        public static string sDBPath => Path.Combine(GameGeneral.sAppDir, "DB");
+        public static string sGISPath => Path.Combine(GameGeneral.sAppDir, "GIS");
+        public static string sLogsPath => Path.Combine(GameGeneral.sAppDir, "Logs");
+        public static string sConfigPath => Path.Combine(GameGeneral.sAppDir, "Config");
 
         private static readonly ConcurrentDictionary<int, Random> _randomDict = new ConcurrentDictionary<int, Random>();
         private static readonly RNGCryptoServiceProvider gen = new RNGCryptoServiceProvider();
@@ -73,10 +75,21 @@ namespace JalriVo
             }
         }
 
+        /// <summary>
+        /// Appends the exception, with the entries of its Data (the "Error at N" marks), to
+        /// Exceptions.log in the Logs folder. Nothing is written while that folder is missing.
+        /// </summary>
         public static void OutException(ref Exception exception)
         {
             try
             {
+                StringBuilder text = new StringBuilder();
+                text.AppendLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + exception.ToString());
+                foreach (DictionaryEntry entry in exception.Data)
+                {
+                    text.AppendLine(entry.Key + " " + entry.Value);
+                }
+                File.AppendAllText(Path.Combine(sLogsPath, "Exceptions.log"), text.ToString());
             }
             catch (Exception)
             {

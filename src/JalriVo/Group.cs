@@ -42,6 +42,12 @@ namespace JalriVo
             return this.dictActiveUnit;
         }
 
+        public Group(ref Scenario theScen, string theGUID = null) : base(ref theScen, theGUID)
+        {
+            this.dictActiveUnit = new ObservableDictionary<string, ActiveUnit>();
+            this.bGroup = true;
+        }
+
 
         /// <summary>
         /// Reading a position can select a lead, since GetGroupLead runs UpdateGroupLead while no

@@ -1,0 +1,32 @@
+using BELREREX;
+
+namespace JalriVo
+{
+    /// <summary>
+    /// A mount carries its own sensors and comm devices, which the unit lists beside its own.
+    /// </summary>
+    public sealed class ComponentMount : PlatformComponent
+    {
+        public ComponentCommDevice[] commDevice_0;
+
+        private ComponentSensor[] arrSensor;
+
+        public ComponentMount(ActiveUnit activeUnit, string name)
+            : base(activeUnit)
+        {
+            Name = name;
+            commDevice_0 = new ComponentCommDevice[0];
+            arrSensor = new ComponentSensor[0];
+        }
+
+        public ComponentSensor[] method_36()
+        {
+            return arrSensor;
+        }
+
+        public void AddComponentSensor(ComponentSensor sensor)
+        {
+            ArrayOperate.AddComponentSensor(ref arrSensor, sensor);
+        }
+    }
+}

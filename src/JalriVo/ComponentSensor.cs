@@ -1,0 +1,53 @@
+namespace JalriVo
+{
+    public sealed class ComponentSensor : PlatformComponent
+    {
+        /// <summary>
+        /// Stored as its number in the Type column of the database's Sensor table.
+        /// </summary>
+        public enum Sensor_Type : short
+        {
+            Radar,
+            Infrared,
+            LaserSpotTracker,
+            SemiActive,
+            LaserDesignator,
+            Visual,
+            ESM,
+            ActiveSonar,
+            PassiveSonar,
+            MineSweep
+        }
+
+        public Sensor_Type sensor_Type_0;
+
+        public ComponentSensor(ActiveUnit activeUnit, int dbid, string name, Sensor_Type sensorType)
+            : base(activeUnit)
+        {
+            DBID = dbid;
+            Name = name;
+            sensor_Type_0 = sensorType;
+        }
+
+        public bool IsSonar()
+        {
+            return sensor_Type_0 == Sensor_Type.ActiveSonar || sensor_Type_0 == Sensor_Type.PassiveSonar;
+        }
+
+        /// <summary>
+        /// Mine-clearing gear: ActiveUnit.GetSensorArr leaves it out, GetSensorList lists it.
+        /// </summary>
+        public bool IsDeMine()
+        {
+            return sensor_Type_0 == Sensor_Type.MineSweep;
+        }
+
+        /// <summary>
+        /// True for the kinds that emit: radar, laser designator and active sonar.
+        /// </summary>
+        public bool CanBeActive()
+        {
+            return sensor_Type_0 == Sensor_Type.Radar || sensor_Type_0 == Sensor_Type.LaserDesignator || sensor_Type_0 == Sensor_Type.ActiveSonar;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.IO;
+using Microsoft.Data.Sqlite;
+
+namespace JalriVo
+{
+    /// <summary>
+    /// The database step of start-up (GameGeneral.Init).
+    /// </summary>
+    public sealed class DBOps
+    {
+        /// <summary>
+        /// Set by a caller during a test run; start-up clears it.
+        /// </summary>
+        public static bool bTest;
+
+        public static string DBFile()
+        {
+            return Path.Combine(GameGeneral.sDBPath, "DB.db3");
+        }
+
+        /// <summary>
+        /// Makes the database folder and the database when they are missing, and gives the database
+        /// every table of the schema that ships with the library that it lacks.
+        /// </summary>
+        public static void smethod_6()
+        {
+            if (!Directory.Exists(GameGeneral.sDBPath))
+            {
+                Directory.CreateDirectory(GameGeneral.sDBPath);
+            }
+            string schema;
+            using (Stream stream = typeof(DBOps).Assembly.GetManifestResourceStream("Schema.sql"))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                schema = reader.ReadToEnd();
+            }
+            using (SqliteConnection connection = new SqliteConnection("Data Source=" + DBFile()))
+            {
+                connection.Open();
+                using (SqliteCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = schema;
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
