@@ -9,7 +9,7 @@ namespace JalriVo
     public sealed class DBOps
     {
         /// <summary>
-        /// Set by a caller during a test run; start-up clears it.
+        /// Start-up clears it before the database step; nothing in the library reads it yet.
         /// </summary>
         public static bool bTest;
 
