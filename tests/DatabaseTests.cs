@@ -81,6 +81,11 @@ namespace Tests
             TestDB.AddWarhead(scenario, 3, 1, Warhead.EWarheadType.Weapon, 2);
             TestDB.AddWeapon(scenario, 4, Weapon.EWeaponType.BallisticMissile);
             TestDB.AddWarhead(scenario, 4, 2, Warhead.EWarheadType.Nuclear);
+            TestDB.AddWeapon(scenario, 5, Weapon.EWeaponType.Rocket);
+            SetColumn("Weapon", "BallisticMissileRocketBooster", 5, 1);
+            TestDB.AddWarhead(scenario, 5, 3, Warhead.EWarheadType.Weapon, 2);
+            TestDB.AddWeapon(scenario, 6, Weapon.EWeaponType.Rocket);
+            TestDB.AddWarhead(scenario, 6, 4, Warhead.EWarheadType.Weapon, 2);
 
             Assert.Equal(100000f, TestDB.NewWeapon(scenario, 1).GetCruiseAltitude_ASL());
             Assert.Equal(1f, TestDB.NewWeapon(scenario, 2).fSurfaceRangeMin);
@@ -89,6 +94,11 @@ namespace Tests
             Assert.Equal(Weapon.EWeaponType.RV, missile.warhead_0[0].method_17(scenario).GetWeaponType());
             Assert.Empty(TestDB.NewWeapon(scenario, 4).list_3);
             Assert.Null(TestDB.NewWeapon(scenario, 4).warhead_0[0].method_17(scenario));
+            Weapon rocket = TestDB.NewWeapon(scenario, 5), plain = TestDB.NewWeapon(scenario, 6);
+            Assert.True(rocket.IsBallisticMissile() && rocket.IsMissile());
+            Assert.Equal(new[] { Weapon.EASMode.const_1 }, rocket.list_3);
+            Assert.False(plain.IsBallisticMissile() || plain.IsMissile());
+            Assert.Empty(plain.list_3);
         }
 
         [Fact]

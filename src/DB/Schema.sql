@@ -30,7 +30,8 @@ CREATE TABLE IF NOT EXISTS Weapon (
     TorpedoPatternRunning INTEGER NOT NULL DEFAULT 0,
     TorpedoStraightRunningTimeDetonation INTEGER NOT NULL DEFAULT 0,
     TorpedoStraightRunning INTEGER NOT NULL DEFAULT 0,
-    TorpedoWakeHoming INTEGER NOT NULL DEFAULT 0
+    TorpedoWakeHoming INTEGER NOT NULL DEFAULT 0,
+    BallisticMissileRocketBooster INTEGER NOT NULL DEFAULT 0
 );
 
 -- PayloadWeaponID: the weapon that a warhead of type Weapon carries.

@@ -124,6 +124,7 @@ namespace JalriVo.DAL
                 weapon.struct36_0.bTorpedoStraightRunningTimeDetonation = Convert.ToBoolean(reader["TorpedoStraightRunningTimeDetonation"]);
                 weapon.struct36_0.bTorpedoStraightRunning = Convert.ToBoolean(reader["TorpedoStraightRunning"]);
                 weapon.struct36_0.bTorpedoWakeHoming = Convert.ToBoolean(reader["TorpedoWakeHoming"]);
+                weapon.struct36_0.bBallisticMissileRocketBooster = Convert.ToBoolean(reader["BallisticMissileRocketBooster"]);
             }
             using (SqliteCommand command = CreateCommand(connection, "SELECT w.ID, w.Name, w.Type, w.Caliber, w.ExpType, w.PayloadWeaponID FROM WeaponWarheads ww JOIN Warhead w ON w.ID = ww.WarheadID WHERE ww.WeaponID = @ID ORDER BY ww.rowid", weaponDBID))
             using (SqliteDataReader reader = command.ExecuteReader())
