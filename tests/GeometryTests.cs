@@ -55,8 +55,8 @@ namespace Tests
             Assert.Equal(expected, distance, 9);
             Assert.True(distance > 0f);
 
-            // A change in latitude alone is left at 0, as DistanceHoriz asks for both to differ.
-            Assert.Equal(0f, Math2.DistanceHoriz(10.0, 20.0, 10.0000001, 20.0));
+            // A change in latitude alone falls back too.
+            Assert.Equal(1e-7 * 60.0, Math2.DistanceHoriz(10.0, 20.0, 10.0000001, 20.0), 9);
 
             MathCoordEx.STCoor2 point = new MathCoordEx.STCoor2(10.0, 20.0);
             Assert.Equal(60.0, MathCoordEx.smethod_9(point, new MathCoordEx.STCoor2(11.0, 20.0), 0.0, 0.0), 6);

@@ -13,6 +13,8 @@ namespace JalriVo
 
         private ComponentMount mMount;
 
+        private Weapon wWeapon;
+
         public ECurrentType GetCurrentType()
         {
             return eCurrentType;
@@ -20,6 +22,10 @@ namespace JalriVo
 
         public object method_25()
         {
+            if (eCurrentType == ECurrentType.const_2)
+            {
+                return wWeapon;
+            }
             if (eCurrentType != ECurrentType.const_1)
             {
                 return null;

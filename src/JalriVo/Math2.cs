@@ -149,7 +149,7 @@ namespace JalriVo
 			{
 				num = 0f;
 			}
-			flag = (num == 0f && fLatitude1 != fLatitude2 && !(fLongitude1 == fLongitude2));
+			flag = (num == 0f && (fLatitude1 != fLatitude2 || fLongitude1 != fLongitude2));
 			if (flag)
 			{
 				num = (float)MathCoordEx.smethod_9(new MathCoordEx.STCoor2(fLatitude1, fLongitude1), 
