@@ -15,15 +15,14 @@ namespace BELREREX
 	    /// </summary>
 	    public static void AddWRAOption(ref WRAOption[] options, WRAOption option)
         {
-            options = (WRAOption[]) Utils.CopyArray(options, (Array) new WRAOption[(options.Length + 1)]);
-            options[(options.Length - 1)] = option;
+            options = (WRAOption[]) Utils.CopyArray(options, new WRAOption[options.Length + 1]);
+            options[options.Length - 1] = option;
         }
 
         public static ComponentSensor[] MergeComponentSensor(ref ComponentSensor[] firstSensors, ref ComponentSensor[] secondSensors)
         {
-            // The length works out to first plus second. Neither input array is replaced, and the
-            // result keeps their order: all of the first, then all of the second.
-            ComponentSensor[] sensorArray = new ComponentSensor[(((firstSensors.Length + secondSensors.Length) - 1) + 1)];
+            // Neither input array is replaced, and the result keeps their order: all of the first, then all of the second.
+            ComponentSensor[] sensorArray = new ComponentSensor[firstSensors.Length + secondSensors.Length];
             firstSensors.CopyTo(sensorArray, 0);
             secondSensors.CopyTo(sensorArray, firstSensors.Length);
             return sensorArray;
@@ -31,50 +30,50 @@ namespace BELREREX
 
         public static void AddWeaponRec(ref WeaponRec[] weaponRecs, WeaponRec weaponRec)
         {
-            weaponRecs = (WeaponRec[])(WeaponRec[]) Utils.CopyArray((Array)weaponRecs, (Array) new WeaponRec[(weaponRecs.Length + 1)]);
-            weaponRecs[(weaponRecs.Length - 1)] = weaponRec;
+            weaponRecs = (WeaponRec[]) Utils.CopyArray(weaponRecs, new WeaponRec[weaponRecs.Length + 1]);
+            weaponRecs[weaponRecs.Length - 1] = weaponRec;
         }
 
         public static void AddAirFacility(ref ComponentAirFacility[] airFacilities, ComponentAirFacility airFacility)
         {
-            airFacilities = (ComponentAirFacility[]) Utils.CopyArray((Array)airFacilities, (Array)new ComponentAirFacility[(airFacilities.Length + 1)]);
-            airFacilities[(airFacilities.Length - 1)] = airFacility;
+            airFacilities = (ComponentAirFacility[]) Utils.CopyArray(airFacilities, new ComponentAirFacility[airFacilities.Length + 1]);
+            airFacilities[airFacilities.Length - 1] = airFacility;
         }
 
         public static void AddComponentCommDevice(ref ComponentCommDevice[] commDevices, ComponentCommDevice commDevice)
         {
-            commDevices = (ComponentCommDevice[]) Utils.CopyArray(commDevices, (Array) new ComponentCommDevice[(commDevices.Length + 1)]);
-            commDevices[(commDevices.Length - 1)] = commDevice;
+            commDevices = (ComponentCommDevice[]) Utils.CopyArray(commDevices, new ComponentCommDevice[commDevices.Length + 1]);
+            commDevices[commDevices.Length - 1] = commDevice;
         }
 
         public static void AddComponentDockFacility(ref ComponentDockFacility[] dockFacilities, ComponentDockFacility dockFacility)
         {
-            dockFacilities = (ComponentDockFacility[]) Utils.CopyArray(dockFacilities, (Array) new ComponentDockFacility[(dockFacilities.Length + 1)]);
-            dockFacilities[(dockFacilities.Length - 1)] = dockFacility;
+            dockFacilities = (ComponentDockFacility[]) Utils.CopyArray(dockFacilities, new ComponentDockFacility[dockFacilities.Length + 1]);
+            dockFacilities[dockFacilities.Length - 1] = dockFacility;
         }
 
         public static void AddFuelRec(ref FuelRec[] fuelRecs, FuelRec fuelRec)
         {
-            fuelRecs = (FuelRec[]) Utils.CopyArray(fuelRecs, (Array) new FuelRec[(fuelRecs.Length + 1)]);
-            fuelRecs[(fuelRecs.Length - 1)] = fuelRec;
+            fuelRecs = (FuelRec[]) Utils.CopyArray(fuelRecs, new FuelRec[fuelRecs.Length + 1]);
+            fuelRecs[fuelRecs.Length - 1] = fuelRec;
         }
 
         public static void AddMagazine(ref ComponentMagazine[] magazines, ComponentMagazine magazine)
         {
-            magazines = (ComponentMagazine[]) Utils.CopyArray(magazines, (Array) new ComponentMagazine[(magazines.Length + 1)]);
-            magazines[(magazines.Length - 1)] = magazine;
+            magazines = (ComponentMagazine[]) Utils.CopyArray(magazines, new ComponentMagazine[magazines.Length + 1]);
+            magazines[magazines.Length - 1] = magazine;
         }
 
         public static void AddWarhead(ref Warhead[] warheads, Warhead warhead)
         {
-            warheads = (Warhead[]) Utils.CopyArray(warheads, (Array) new Warhead[(warheads.Length + 1)]);
-            warheads[(warheads.Length - 1)] = warhead;
+            warheads = (Warhead[]) Utils.CopyArray(warheads, new Warhead[warheads.Length + 1]);
+            warheads[warheads.Length - 1] = warhead;
         }
 
         public static void AddComponentSensor(ref ComponentSensor[] sensors, ComponentSensor sensor)
         {
-            sensors = (ComponentSensor[]) Utils.CopyArray(sensors, (Array) new ComponentSensor[(sensors.Length + 1)]);
-            sensors[(sensors.Length - 1)] = sensor;
+            sensors = (ComponentSensor[]) Utils.CopyArray(sensors, new ComponentSensor[sensors.Length + 1]);
+            sensors[sensors.Length - 1] = sensor;
         }
     }
 

@@ -187,7 +187,7 @@ namespace JalriVo
 
 		private ComponentCommDevice[] GetCommDeviceArrCopy()
 		{
-			ComponentCommDevice[] array = new ComponentCommDevice[arrCommDevice.Length - 1 + 1];
+			ComponentCommDevice[] array = new ComponentCommDevice[arrCommDevice.Length];
 			if (arrCommDevice.Length != 0)
 			{
 				Array.Copy(arrCommDevice, array, arrCommDevice.Length);
@@ -455,7 +455,7 @@ namespace JalriVo
 				int? num2 = 0;
 				ComponentSensor[] noSensors = null;
 				GetSensorArr_Internal(ref num, ref noSensors);
-				ComponentSensor[] array = new ComponentSensor[num.Value - 1 + 1];
+				ComponentSensor[] array = new ComponentSensor[num.Value];
 				GetSensorArr_Internal(ref num2, ref array);
 				sensorArr = array;
 			}
@@ -540,7 +540,7 @@ namespace JalriVo
 				}
 				if (bIsWeapon)
 				{
-					Weapon weapon = (Weapon)(object)this;
+					Weapon weapon = (Weapon)this;
 					Warhead[] array = weapon.warhead_0;
 					foreach (Warhead warhead in array)
 					{
@@ -674,7 +674,7 @@ namespace JalriVo
 				{
 					bool_25ff = true;
 				}
-				else if (GetActiveUnitType() == GlobalVariables.EActiveUnitType.Facility && ((Facility)(object)this).IsNonAirFacility())
+				else if (GetActiveUnitType() == GlobalVariables.EActiveUnitType.Facility && ((Facility)this).IsNonAirFacility())
 				{
 					bool_25ff = false;
 				}
@@ -737,11 +737,11 @@ namespace JalriVo
 		{
 			if (IsCarrier())
 			{
-				return ((Carrier)(object)this).magazines;
+				return ((Carrier)this).magazines;
 			}
 			if (bGroup)
 			{
-				return ((Group)(object)this).GetMagazineArr();
+				return ((Group)this).GetMagazineArr();
 			}
 			return null;
 		}

@@ -115,8 +115,7 @@ namespace JalriVo
                 {
                     Debugger.Break();
                 }
-                int result = default;
-                return result;
+                return 0;
             }
         }
 
@@ -173,8 +172,7 @@ namespace JalriVo
                 {
                     Debugger.Break();
                 }
-                AltBand result = null;
-                return result;
+                return null;
             }
         }
     }

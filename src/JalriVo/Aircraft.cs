@@ -280,8 +280,7 @@ namespace JalriVo
                 default:
                     {
                         SqliteConnection sqliteConnection = scenario.DBConnection();
-                        var result = DBFunctions.QueryEnumLoadoutWinchesterShotgunDescription(loadoutID, winchesterShotgun, ref sqliteConnection, scenario, true, loadoutRole);
-                        return result;
+                        return DBFunctions.QueryEnumLoadoutWinchesterShotgunDescription(loadoutID, winchesterShotgun, ref sqliteConnection, scenario, true, loadoutRole);
                     }
             }
         }
@@ -340,10 +339,8 @@ namespace JalriVo
         {
             try
             {
-                var fuelRecArr = GetFuelRecArr();
                 int num = 0;
-                FuelRec[] array = fuelRecArr;
-                foreach (FuelRec fuelRec in array)
+                foreach (FuelRec fuelRec in GetFuelRecArr())
                 {
                     num += fuelRec.nMaxQuantity;
                 }
@@ -358,8 +355,7 @@ namespace JalriVo
                 {
                     Debugger.Break();
                 }
-                int result = default;
-                return result;
+                return 0;
             }
         }
 
@@ -370,10 +366,8 @@ namespace JalriVo
         {
             try
             {
-                var fuelRecArr = GetFuelRecArr();
                 int num = 0;
-                FuelRec[] array = fuelRecArr;
-                foreach (FuelRec fuelRec in array)
+                foreach (FuelRec fuelRec in GetFuelRecArr())
                 {
                     num = (int)Math.Round(num + fuelRec.fCurrentQuantity);
                 }
@@ -388,8 +382,7 @@ namespace JalriVo
                 {
                     Debugger.Break();
                 }
-                int result = default;
-                return result;
+                return 0;
             }
         }
 
@@ -436,10 +429,8 @@ namespace JalriVo
             float result = 0f;
             try
             {
-                var fuelRecArr = GetFuelRecArr();
                 float num = 0f;
-                FuelRec[] array = fuelRecArr;
-                foreach (FuelRec fuelRec in array)
+                foreach (FuelRec fuelRec in GetFuelRecArr())
                 {
                     num += (float)fuelRec.nMaxQuantity - fuelRec.fCurrentQuantity;
                 }

@@ -56,7 +56,7 @@ namespace JalriVo
         {
             if (bIsWeapon)
             {
-                return ((Weapon)this).GetWeaponType() == Weapon.EWeaponType.GuidedWeapon ? true : false;
+                return ((Weapon)this).GetWeaponType() == Weapon.EWeaponType.GuidedWeapon;
             }
             return false;
         }
@@ -78,14 +78,14 @@ namespace JalriVo
                 return false;
             }
             Weapon weapon = (Weapon)this;
-            return (weapon.GetWeaponType() == Weapon.EWeaponType.GuidedWeapon | weapon.IsBallisticMissile() | weapon.IsRVOrHGV() | weapon.IsHGV()) ? true : false;
+            return weapon.GetWeaponType() == Weapon.EWeaponType.GuidedWeapon | weapon.IsBallisticMissile() | weapon.IsRVOrHGV() | weapon.IsHGV();
         }
 
         public bool IsAirFacility()
         {
             if (bIsFacility)
             {
-                return ((Facility)this).IsNonAirFacility() ? false : true;
+                return !((Facility)this).IsNonAirFacility();
             }
             return false;
         }

@@ -86,9 +86,8 @@ namespace JalriVo
 
         private ComponentCommDevice[] CopyCommDeviceArr()
         {
-            // Length - 1 + 1 equals Length, so an empty device list gives an empty array. The copy
-            // is a separate array, so appending to it leaves arrCommDevice as it was.
-            ComponentCommDevice[] componentCommDevice_ = new ComponentCommDevice[this.arrCommDevice.Length - 1 + 1];
+            // The copy is a separate array, so appending to it leaves arrCommDevice as it was.
+            ComponentCommDevice[] componentCommDevice_ = new ComponentCommDevice[this.arrCommDevice.Length];
             if (this.arrCommDevice.Length != 0)
             {
                 Array.Copy(this.arrCommDevice, componentCommDevice_, this.arrCommDevice.Length);

@@ -269,7 +269,7 @@ namespace JalriVo
                     num += activeUnit_.GetAirFacilityArr().Length;
                 }
 
-                ComponentAirFacility[] componentAirFacility_ = new ComponentAirFacility[num - 1 + 1];
+                ComponentAirFacility[] componentAirFacility_ = new ComponentAirFacility[num];
                 num = 0;
                 foreach (ActiveUnit activeUnit_2 in this.GetActiveUnitDict().Values)
                 {

@@ -530,7 +530,7 @@ namespace JalriVo
                     }
                     break;
             }
-            int num3 = GameGeneral.GetRandom().Next((int)num2 - 15, (int)num2 + 16);
+            int num3 = GameGeneral.GetRandom().Next(num2 - 15, num2 + 16);
             if (num3 > 100)
                 return 100.0f;
             else if (num3 < 0)
@@ -817,15 +817,15 @@ namespace JalriVo
         public override GlobalVariables.ETargetVisualSizeClass GetTargetVisualSizeClass()
         {
             float len = this.fLength;
-            if ((double)len > 10.0)
+            if (len > 10.0)
                 return GlobalVariables.ETargetVisualSizeClass.VLarge;
-            else if ((double)len > 5.0)
+            else if (len > 5.0)
                 return GlobalVariables.ETargetVisualSizeClass.Large;
-            else if ((double)len > 3.5)
+            else if (len > 3.5)
                 return GlobalVariables.ETargetVisualSizeClass.Medium;
-            else if ((double)len > 2.5)
+            else if (len > 2.5)
                 return GlobalVariables.ETargetVisualSizeClass.Small;
-            else if ((double)len > 1.5)
+            else if (len > 1.5)
                 return GlobalVariables.ETargetVisualSizeClass.VSmall;
             else
                 return GlobalVariables.ETargetVisualSizeClass.Stealthy;
@@ -864,8 +864,7 @@ namespace JalriVo
                     Debugger.Break();
                 e.Data.Add("Error at 100902", "");
                 GameGeneral.OutException(ref e);
-                Weapon result = null;
-                return result;
+                return null;
             }
         }
 
