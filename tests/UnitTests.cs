@@ -170,9 +170,9 @@ namespace Tests
             aircraft.GetEngineList().Add(rocket);
             ActiveUnit_Kinematics kinematics = new ActiveUnit_Kinematics(ref aircraft);
 
-            Assert.Equal(900, kinematics.vmethod_38());
-            Assert.Same(jet.AltBands[1], kinematics.vmethod_42(5000f, false));
-            Assert.Same(jet.AltBands[1], kinematics.vmethod_42(15000f, true));
+            Assert.Equal(900, kinematics.GetMaxSpeed());
+            Assert.Same(jet.AltBands[1], kinematics.GetAltBand(5000f, false));
+            Assert.Same(jet.AltBands[1], kinematics.GetAltBand(15000f, true));
             Assert.Equal(12000f, aircraft.GetCurrentAltitude());
 
             kinematics.SetClimbRate(true, 25f);
@@ -184,17 +184,17 @@ namespace Tests
         {
             ActiveUnit submarine = new Submarine(ref scenario);
             ActiveUnit_Kinematics kinematics = new ActiveUnit_Kinematics(ref submarine);
-            Assert.Equal(0, kinematics.vmethod_38());
+            Assert.Equal(0, kinematics.GetMaxSpeed());
             ComponentEngine engine = new ComponentEngine(submarine, 1, "Diesel", ComponentEngine.EPropulsionType.eDiesel);
             engine.AltBands = new[] { Band(0f, -40f, 20), Band(-40f, -300f, 15) };
             submarine.GetEngineList().Add(engine);
-            Assert.Same(engine.AltBands[1], kinematics.vmethod_42(-500f, true));
+            Assert.Same(engine.AltBands[1], kinematics.GetAltBand(-500f, true));
             Assert.Equal(-300f, submarine.GetCurrentAltitude());
 
             // The top speed is worked out once there is an engine.
-            Assert.Equal(20, kinematics.vmethod_38());
+            Assert.Equal(20, kinematics.GetMaxSpeed());
             engine.AltBands[1].nSpeed2 = 30;
-            Assert.Equal(20, kinematics.vmethod_38());
+            Assert.Equal(20, kinematics.GetMaxSpeed());
         }
 
         [Fact]

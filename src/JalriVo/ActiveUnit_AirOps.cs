@@ -4,7 +4,7 @@ namespace JalriVo
 {
 	public class ActiveUnit_AirOps
 	{
-		protected ActiveUnit activeUnit_0;
+		protected ActiveUnit mActiveUnit;
 
 		protected Aircraft[] mLandingQueueAircraft;
 
@@ -14,7 +14,7 @@ namespace JalriVo
 		{
 			mLandingQueueAircraft = new Aircraft[0];
 			mLandingQueue = new string[0];
-			activeUnit_0 = activeUnit;
+			mActiveUnit = activeUnit;
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace JalriVo
 
 		public float float_2;
 
-		protected ActiveUnit activeUnit_0;
+		protected ActiveUnit mActiveUnit;
 
 		private List<string> listUNREP_Queue;
 
@@ -32,12 +32,12 @@ namespace JalriVo
 
 		public ActiveUnit_DockingOps(ref ActiveUnit activeUnit)
 		{
-			vmethod_1(new List<string>());
+			SetUNREP_Queue(new List<string>());
 			float_2 = 0.3f;
-			activeUnit_0 = activeUnit;
+			mActiveUnit = activeUnit;
 		}
 
-		public void vmethod_1(List<string> queue)
+		public void SetUNREP_Queue(List<string> queue)
 		{
 			listUNREP_Queue = queue;
 		}

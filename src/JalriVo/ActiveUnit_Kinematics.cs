@@ -31,7 +31,7 @@ namespace JalriVo
 
         protected float mfKinematics_Range;
 
-        protected int? nullable_1sss = default;
+        protected int? nMaxSpeed = default;
 
         protected float fReserveFuel;
 
@@ -76,11 +76,11 @@ namespace JalriVo
             mActiveUnit = activeUnit;
         }
 
-        public virtual int vmethod_38()
+        public virtual int GetMaxSpeed()
         {
             try
             {
-                if (!nullable_1sss.HasValue)
+                if (!nMaxSpeed.HasValue)
                 {
                     if (mActiveUnit.GetEngineList().Count == 0)
                     {
@@ -92,19 +92,19 @@ namespace JalriVo
                         var altBands = engine.AltBands;
                         foreach (AltBand altBand in altBands)
                         {
-                            speeds.Add(altBand.method_0());
+                            speeds.Add(altBand.GetMaxSpeed());
                         }
                     }
                     if (speeds.Count == 0)
                     {
-                        nullable_1sss = 0;
+                        nMaxSpeed = 0;
                     }
                     else
                     {
-                        nullable_1sss = speeds.Max();
+                        nMaxSpeed = speeds.Max();
                     }
                 }
-                return (int)nullable_1sss;
+                return (int)nMaxSpeed;
             }
             catch (Exception ex)
             {
@@ -119,7 +119,7 @@ namespace JalriVo
             }
         }
 
-        public virtual AltBand vmethod_42(float altitude, bool adjustAltitude)
+        public virtual AltBand GetAltBand(float altitude, bool adjustAltitude)
         {
             try
             {

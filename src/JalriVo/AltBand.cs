@@ -22,7 +22,7 @@ namespace JalriVo
 
         public float? fConsumption4;
 
-        public int method_0()
+        public int GetMaxSpeed()
         {
             if (nSpeed4.HasValue)
             {
