@@ -39,14 +39,14 @@ namespace Tests
             Assert.Equal(new[] { infrared, sonar }, aircraft.GetSensorArr());
             Assert.Equal(new[] { infrared, sonar }, aircraft.GetSensorArrEx());
             Assert.Equal(new[] { sweep }, aircraft.GetSensorList());
-            Assert.False(aircraft.method_115());
-            Assert.True(aircraft.method_116());
-            Assert.True(aircraft.method_118());
-            Assert.True(aircraft.method_119());
+            Assert.False(aircraft.HasRadar());
+            Assert.True(aircraft.HasInfrared());
+            Assert.True(aircraft.HasPassiveSensor());
+            Assert.True(aircraft.HasActiveSonar());
 
             // Adding a sensor clears the array that GetSensorArrEx keeps.
             aircraft.AddComponentSensor(Sensor(aircraft, ComponentSensor.Sensor_Type.Radar));
-            Assert.True(aircraft.method_115());
+            Assert.True(aircraft.HasRadar());
         }
 
         [Fact]
@@ -54,14 +54,14 @@ namespace Tests
         {
             Submarine submarine = new Submarine(ref scenario);
             submarine.AddComponentSensor(Sensor(submarine, ComponentSensor.Sensor_Type.PassiveSonar));
-            Assert.False(submarine.method_119());
-            Assert.True(submarine.method_118());
+            Assert.False(submarine.HasActiveSonar());
+            Assert.True(submarine.HasPassiveSensor());
 
             Facility facility = new Facility(ref scenario);
             facility.AddComponentSensor(Sensor(facility, ComponentSensor.Sensor_Type.Radar));
             facility.AddComponentSensor(Sensor(facility, ComponentSensor.Sensor_Type.LaserDesignator));
-            Assert.False(facility.method_118());
-            Assert.False(facility.method_119());
+            Assert.False(facility.HasPassiveSensor());
+            Assert.False(facility.HasActiveSonar());
         }
 
         [Fact]
@@ -73,15 +73,15 @@ namespace Tests
             Assert.Equal(new[] { own }, aircraft.GetCommDeviceArr());
             ComponentMount mount = Mount(aircraft);
             ComponentCommDevice link = new ComponentCommDevice(aircraft, 2, "Link");
-            ArrayOperate.AddComponentCommDevice(ref mount.commDevice_0, link);
+            ArrayOperate.AddComponentCommDevice(ref mount.arrCommDevice, link);
             Assert.Equal(new[] { own, link }, aircraft.GetCommDeviceArr());
 
             Facility facility = new Facility(ref scenario);
             facility.bMountsAreAimpoints = true;
             ComponentMount working = Mount(facility);
             ComponentMount destroyed = Mount(facility);
-            ArrayOperate.AddComponentCommDevice(ref working.commDevice_0, own);
-            ArrayOperate.AddComponentCommDevice(ref destroyed.commDevice_0, link);
+            ArrayOperate.AddComponentCommDevice(ref working.arrCommDevice, own);
+            ArrayOperate.AddComponentCommDevice(ref destroyed.arrCommDevice, link);
             destroyed.eComponentStatus = PlatformComponent.EComponentStatus.Destroyed;
             Assert.Equal(new[] { own }, facility.GetCommDeviceArr());
         }

@@ -99,7 +99,7 @@ namespace JalriVo
 
 		public static Func<FuelRec, FuelRec> _FuelRecFunc6;
 
-		private string sUnityType;
+		private string sUnitType;
 
 		private int nInitDamagePoints;
 
@@ -117,7 +117,7 @@ namespace JalriVo
 
 		public int nWeightPayload;
 
-		public Scenario scenario_0;
+		public Scenario mScenario;
 
 		protected EThrottle eThrottle;
 
@@ -212,7 +212,7 @@ namespace JalriVo
 					if (num2 <= num)
 					{
 						ComponentMount componentMount = GetMountList()[num2];
-						int num3 = componentMount.commDevice_0.Length - 1;
+						int num3 = componentMount.arrCommDevice.Length - 1;
 						int num4 = 0;
 						while (true)
 						{
@@ -225,7 +225,7 @@ namespace JalriVo
 							{
 								array = GetCommDeviceArrCopy();
 							}
-							ComponentCommDevice commDevice = componentMount.commDevice_0[num4];
+							ComponentCommDevice commDevice = componentMount.arrCommDevice[num4];
 							ArrayOperate.AddComponentCommDevice(ref array, commDevice);
 							num4++;
 						}
@@ -288,47 +288,47 @@ namespace JalriVo
 
 		public string UnitTypeStr()
 		{
-			if (!string.IsNullOrEmpty(sUnityType))
+			if (!string.IsNullOrEmpty(sUnitType))
 			{
-				return sUnityType;
+				return sUnitType;
 			}
 			switch (GetActiveUnitType())
 			{
 			case GlobalVariables.EActiveUnitType.Aircraft:
 			{
-				sUnityType = "Aircraft";
-				return sUnityType;
+				sUnitType = "Aircraft";
+				return sUnitType;
 			}
 			case GlobalVariables.EActiveUnitType.Ship:
 			{
-				sUnityType = "Ship";
-				return sUnityType;
+				sUnitType = "Ship";
+				return sUnitType;
 			}
 			case GlobalVariables.EActiveUnitType.Submarine:
 			{
-				sUnityType = "Submarine";
-				return sUnityType;
+				sUnitType = "Submarine";
+				return sUnitType;
 			}
 			case GlobalVariables.EActiveUnitType.Facility:
 			{
-				sUnityType = "Facility";
-				return sUnityType;
+				sUnitType = "Facility";
+				return sUnitType;
 			}
 			case GlobalVariables.EActiveUnitType.Weapon:
 			{
-				sUnityType = "Weapon";
-				return sUnityType;
+				sUnitType = "Weapon";
+				return sUnitType;
 			}
 			case GlobalVariables.EActiveUnitType.Satellite:
 			{
-				sUnityType = "Satellite";
-				return sUnityType;
+				sUnitType = "Satellite";
+				return sUnitType;
 			}
 			}
 			if (Debugger.IsAttached)
 			{
 				Debugger.Break();
-				return sUnityType;
+				return sUnitType;
 			}
 			return GetActiveUnitType().ToString();
 		}
@@ -338,14 +338,14 @@ namespace JalriVo
 			if (mXSectionArr == null)
 			{
 				string key = UnitTypeStr() + "_" + Convert.ToString(DBID);
-				if (scenario_0.Cache_XSections.ContainsKey(key))
+				if (mScenario.Cache_XSections.ContainsKey(key))
 				{
-					mXSectionArr = scenario_0.Cache_XSections[key];
+					mXSectionArr = mScenario.Cache_XSections[key];
 				}
 				else
 				{
 					mXSectionArr = DBFunctions.QuerySignatures(this);
-					scenario_0.Cache_XSections.TryAdd(key, mXSectionArr);
+					mScenario.Cache_XSections.TryAdd(key, mXSectionArr);
 				}
 			}
 			return mXSectionArr;
@@ -498,7 +498,7 @@ namespace JalriVo
 			{
 				if (num3 <= num2)
 				{
-					ComponentSensor[] array2 = GetMountList()[num3].method_36();
+					ComponentSensor[] array2 = GetMountList()[num3].GetSensorArr();
 					foreach (ComponentSensor componentSensor in array2)
 					{
 						if (count.HasValue)
@@ -523,7 +523,7 @@ namespace JalriVo
 			return this.GetType().BaseType == typeof(Carrier);
 		}
 
-		public bool method_115()
+		public bool HasRadar()
 		{
 			bool result;
 			try
@@ -546,7 +546,7 @@ namespace JalriVo
 					{
 						if (warhead.warheadType_0 == Warhead.EWarheadType.Weapon)
 						{
-							Weapon weapon2 = warhead.method_17(weapon.scenario_0);
+							Weapon weapon2 = warhead.method_17(weapon.mScenario);
 							List<ComponentSensor> list2 = new List<ComponentSensor>();
 							list2.AddRange(weapon2.GetSensorArrEx());
 							int num3 = list2.Count - 1;
@@ -576,7 +576,7 @@ namespace JalriVo
 			return result;
 		}
 
-		public bool method_116()
+		public bool HasInfrared()
 		{
 			bool result;
 			try
@@ -620,7 +620,7 @@ namespace JalriVo
 			return base.GetCurrentAltitude(false);
 		}
 
-		public bool method_118()
+		public bool HasPassiveSensor()
 		{
 			ComponentSensor[] sensorArr = GetSensorArr();
 			Func<ComponentSensor, bool> predicate;
@@ -636,7 +636,7 @@ namespace JalriVo
 			return Enumerable.Count(Enumerable.Where(sensorArr, predicate)) > 0;
 		}
 
-		public bool method_119()
+		public bool HasActiveSonar()
 		{
 			bool result;
 			try
@@ -791,7 +791,7 @@ namespace JalriVo
 			try
 			{
 				bActiveUnit = true;
-				scenario_0 = theScen;
+				mScenario = theScen;
 				if (!string.IsNullOrEmpty(theGUID))
 				{
 					SetID(theGUID);
@@ -865,9 +865,9 @@ namespace JalriVo
 			int result;
 			try
 			{
-				if (!scenario_0.MaxRisingMineRange_meters.HasValue)
+				if (!mScenario.MaxRisingMineRange_meters.HasValue)
 				{
-					DataTable dataTable = DBFunctions.QueryWeapon(scenario_0.DBConnection());
+					DataTable dataTable = DBFunctions.QueryWeapon(mScenario.DBConnection());
 					IEnumerator enumerator = null;
 					float num = 0f;
 					try
@@ -880,7 +880,7 @@ namespace JalriVo
 							{
 								continue;
 							}
-							Weapon weapon = scenario_0.method_87(Convert.ToInt32(dataRow["ID"])).warhead_0[0].method_17(scenario_0);
+							Weapon weapon = mScenario.method_87(Convert.ToInt32(dataRow["ID"])).warhead_0[0].method_17(mScenario);
 							if (weapon != null)
 							{
 								if (weapon.fSurfaceRangeMax > num)
@@ -905,9 +905,9 @@ namespace JalriVo
 					{
 						num = 1.5f;
 					}
-					scenario_0.MaxRisingMineRange_meters = (int)Math.Round(num * 1852f);
+					mScenario.MaxRisingMineRange_meters = (int)Math.Round(num * 1852f);
 				}
-				result = scenario_0.MaxRisingMineRange_meters.Value;
+				result = mScenario.MaxRisingMineRange_meters.Value;
 			}
 			catch (Exception ex)
 			{

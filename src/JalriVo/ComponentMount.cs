@@ -7,7 +7,7 @@ namespace JalriVo
     /// </summary>
     public sealed class ComponentMount : PlatformComponent
     {
-        public ComponentCommDevice[] commDevice_0;
+        public ComponentCommDevice[] arrCommDevice;
 
         private ComponentSensor[] arrSensor;
 
@@ -15,11 +15,11 @@ namespace JalriVo
             : base(activeUnit)
         {
             Name = name;
-            commDevice_0 = new ComponentCommDevice[0];
+            arrCommDevice = new ComponentCommDevice[0];
             arrSensor = new ComponentSensor[0];
         }
 
-        public ComponentSensor[] method_36()
+        public ComponentSensor[] GetSensorArr()
         {
             return arrSensor;
         }

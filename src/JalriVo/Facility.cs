@@ -115,7 +115,7 @@ namespace JalriVo
                         ComponentMount componentMount_ = enumerator.Current;
                         if (componentMount_.ComponentStatus() == PlatformComponent.EComponentStatus.Operational)
                         {
-                            foreach (ComponentCommDevice componentCommDevice in componentMount_.commDevice_0)
+                            foreach (ComponentCommDevice componentCommDevice in componentMount_.arrCommDevice)
                             {
                                 if (Information.IsNothing(_ComponentCommDevice))
                                 {

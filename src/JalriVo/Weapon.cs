@@ -242,7 +242,7 @@ namespace JalriVo
                     }
                     break;
                 case Warhead.EWarheadType.Weapon:
-                    return this.warhead_0[0].method_17(this.scenario_0).method_148(armorRating_0, targetVisualSizeClass_0);
+                    return this.warhead_0[0].method_17(this.mScenario).method_148(armorRating_0, targetVisualSizeClass_0);
                 case Warhead.EWarheadType.Nuclear:
                     num2 = 0;
                     break;
@@ -737,7 +737,7 @@ namespace JalriVo
         {
             if (this.warhead_0.Length == 0)
                 return false;
-            else if (this.warhead_0[0].method_14(this.scenario_0))
+            else if (this.warhead_0[0].method_14(this.mScenario))
                 return true;
             else
                 return false;
@@ -841,7 +841,7 @@ namespace JalriVo
                 {
                     Weapon.EWeaponType weapontype = DBFunctions.QueryWeaponType(WeaponDBID, theScen);
                     Weapon weapon = new Weapon(ref theScen, WeaponDBID);
-                    weapon.scenario_0 = theScen;
+                    weapon.mScenario = theScen;
                     weapon.bIsWeapon = true;
                     DBFunctions.QueryWeapon(theScen.DBConnection(), weapon, WeaponDBID, theScen, true);
                     if (weapon.IsHGV() && weapon.GetCruiseAltitude_ASL() > 100000.0f)
@@ -923,13 +923,13 @@ namespace JalriVo
                 else
                     this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.BeamRiding);
             }
-            else if (this.hashSet_0.Count > 0 && this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0 && !this.struct36_0.bTerminalIllumination && this.method_115())
+            else if (this.hashSet_0.Count > 0 && this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0 && !this.struct36_0.bTerminalIllumination && this.HasRadar())
                 this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.TimesharedSemiActive_Plus_Active);
             else if (this.struct36_0.bTerminalIllumination)
             {
                 if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
                 {
-                    if (this.method_116())
+                    if (this.HasInfrared())
                     {
                         if (!this.struct36_0.bBearingOnlyLaunch && !this.struct36_0.bWeaponINSNavigation && (!this.struct36_0.bWeaponINSGPSNavigation && !this.struct36_0.bWeaponTERCOMNavigation))
                             this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Passive);
@@ -942,9 +942,9 @@ namespace JalriVo
                 else
                     this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Datalink_Plus_SemiActive);
             }
-            else if (!this.method_115() && !this.method_119())
+            else if (!this.HasRadar() && !this.HasActiveSonar())
             {
-                if (this.method_118())
+                if (this.HasPassiveSensor())
                 {
                     if (!this.struct36_0.bBearingOnlyLaunch && !this.struct36_0.bWeaponINSNavigation && (!this.struct36_0.bWeaponINSGPSNavigation && !this.struct36_0.bWeaponTERCOMNavigation))
                     {
@@ -1049,7 +1049,7 @@ namespace JalriVo
                     {
                         foreach (int num in this.hashSet_0)
                         {
-                            var cDB = this.scenario_0.DBConnection();
+                            var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
                             if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
                                 return str + "雷达制导(SARH)";
@@ -1065,7 +1065,7 @@ namespace JalriVo
                     {
                         foreach (int num in this.hashSet_0)
                         {
-                            var cDB = this.scenario_0.DBConnection();
+                            var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
                             if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
                             {
@@ -1087,7 +1087,7 @@ namespace JalriVo
                     {
                         foreach (int num in this.hashSet_0)
                         {
-                            var cDB = this.scenario_0.DBConnection();
+                            var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
                             if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
                             {

@@ -198,7 +198,7 @@ namespace JalriVo.DAL
         public static XSection[] QuerySignatures(ActiveUnit unit)
         {
             List<XSection> list = new List<XSection>();
-            using (SqliteCommand command = CreateCommand(unit.scenario_0.DBConnection(), "SELECT Type, Front, Side, Rear, Top FROM Signatures WHERE UnitType = @Type AND UnitDBID = @ID ORDER BY rowid", unit.DBID))
+            using (SqliteCommand command = CreateCommand(unit.mScenario.DBConnection(), "SELECT Type, Front, Side, Rear, Top FROM Signatures WHERE UnitType = @Type AND UnitDBID = @ID ORDER BY rowid", unit.DBID))
             {
                 command.Parameters.AddWithValue("@Type", (int)unit.GetActiveUnitType());
                 using (SqliteDataReader reader = command.ExecuteReader())
