@@ -55,13 +55,13 @@ namespace Tests
             Assert.Equal(4.5f, weapon.fLength);
             Assert.Equal(300f, weapon.GetCruiseAltitude_ASL());
             Assert.Equal(new[] { 40f, 1f, 20f, 2f, 10f, 3f, 5f, 4f }, new[] { weapon.fAirRangeMax, weapon.fAirRangeMin, weapon.fSurfaceRangeMax, weapon.fSurfaceRangeMin, weapon.fLandRangeMax, weapon.fLandRangeMin, weapon.fSubsurfaceRangeMax, weapon.fSubsurfaceRangeMin });
-            Assert.Equal(new[] { Warhead.EWarheadType.HE_BlastFrag, Warhead.EWarheadType.Fragmentation }, new[] { weapon.warhead_0[0].warheadType_0, weapon.warhead_0[1].warheadType_0 });
-            Assert.Equal(ComponentSensor.Sensor_Type.Radar, Assert.Single(weapon.GetSensorArr()).sensor_Type_0);
+            Assert.Equal(new[] { Warhead.EWarheadType.HE_BlastFrag, Warhead.EWarheadType.Fragmentation }, new[] { weapon.arrWarhead[0].eWarheadType, weapon.arrWarhead[1].eWarheadType });
+            Assert.Equal(ComponentSensor.Sensor_Type.Radar, Assert.Single(weapon.GetSensorArr()).eSensorType);
             Assert.Same(weapon, weapon.GetSensorArr()[0].GetActiveUnit());
-            Assert.Equal(new[] { 7 }, weapon.hashSet_0);
+            Assert.Equal(new[] { 7 }, weapon.hashIlluminatorIDs);
             Assert.Equal("Link", Assert.Single(weapon.GetCommDeviceArr()).Name);
-            Assert.True(weapon.struct36_0.bWeaponINSNavigation && weapon.struct36_0.bTerminalIllumination);
-            Assert.False(weapon.struct36_0.bIlluminateAtLaunch);
+            Assert.True(weapon.stWeaponCode.bWeaponINSNavigation && weapon.stWeaponCode.bTerminalIllumination);
+            Assert.False(weapon.stWeaponCode.bIlluminateAtLaunch);
             Assert.True(weapon.cWeaponTarget.bAircraft);
             Assert.False(string.IsNullOrEmpty(weapon.sID));
             Assert.NotEqual(weapon.sID, TestDB.NewWeapon(scenario, 10).sID);
@@ -90,15 +90,15 @@ namespace Tests
             Assert.Equal(100000f, TestDB.NewWeapon(scenario, 1).GetCruiseAltitude_ASL());
             Assert.Equal(1f, TestDB.NewWeapon(scenario, 2).fSurfaceRangeMin);
             Weapon missile = TestDB.NewWeapon(scenario, 3);
-            Assert.Equal(new[] { Weapon.EASMode.const_1 }, missile.list_3);
-            Assert.Equal(Weapon.EWeaponType.RV, missile.warhead_0[0].method_17(scenario).GetWeaponType());
-            Assert.Empty(TestDB.NewWeapon(scenario, 4).list_3);
-            Assert.Null(TestDB.NewWeapon(scenario, 4).warhead_0[0].method_17(scenario));
+            Assert.Equal(new[] { Weapon.EASMode.const_1 }, missile.listASMode);
+            Assert.Equal(Weapon.EWeaponType.RV, missile.arrWarhead[0].GetPayloadWeapon(scenario).GetWeaponType());
+            Assert.Empty(TestDB.NewWeapon(scenario, 4).listASMode);
+            Assert.Null(TestDB.NewWeapon(scenario, 4).arrWarhead[0].GetPayloadWeapon(scenario));
             Weapon rocket = TestDB.NewWeapon(scenario, 5), plain = TestDB.NewWeapon(scenario, 6);
             Assert.True(rocket.IsBallisticMissile() && rocket.IsMissile());
-            Assert.Equal(new[] { Weapon.EASMode.const_1 }, rocket.list_3);
+            Assert.Equal(new[] { Weapon.EASMode.const_1 }, rocket.listASMode);
             Assert.False(plain.IsBallisticMissile() || plain.IsMissile());
-            Assert.Empty(plain.list_3);
+            Assert.Empty(plain.listASMode);
         }
 
         [Fact]
@@ -118,13 +118,13 @@ namespace Tests
             Assert.False(new WeaponTarget(9, ref connection).bAircraft);
 
             Weapon antiAir = TestDB.NewWeapon(scenario, 1);
-            Assert.Equal(new List<string> { "飞机", "潜艇", "鱼雷" }, antiAir.method_150());
-            Assert.False(antiAir.method_195() || antiAir.method_196() || antiAir.method_198());
-            Assert.True(antiAir.method_199());
+            Assert.Equal(new List<string> { "飞机", "潜艇", "鱼雷" }, antiAir.TargetTypesStr());
+            Assert.False(antiAir.CanTargetLand() || antiAir.CanTargetSurface() || antiAir.CanTargetRadar());
+            Assert.True(antiAir.CanTargetAir());
             Weapon antiRadar = TestDB.NewWeapon(scenario, 2);
-            Assert.True(antiRadar.method_195() && antiRadar.method_196() && antiRadar.method_198());
-            Assert.False(antiRadar.method_199());
-            Assert.False(TestDB.NewWeapon(scenario, 3).method_199());
+            Assert.True(antiRadar.CanTargetLand() && antiRadar.CanTargetSurface() && antiRadar.CanTargetRadar());
+            Assert.False(antiRadar.CanTargetAir());
+            Assert.False(TestDB.NewWeapon(scenario, 3).CanTargetAir());
         }
 
         private Weapon WeaponWithWarhead(int id, Weapon.EWeaponType type, Warhead.EWarheadType warheadType, string column = null, int value = 0)
@@ -142,7 +142,7 @@ namespace Tests
         {
             for (int i = 0; i < 30; i++)
             {
-                Assert.InRange(weapon.method_148(armor, size), System.Math.Max(0, table - 15), System.Math.Min(100, table + 15));
+                Assert.InRange(weapon.GetDamagePercent(armor, size), System.Math.Max(0, table - 15), System.Math.Min(100, table + 15));
             }
         }
 
@@ -152,18 +152,18 @@ namespace Tests
             AssertDamage(35, WeaponWithWarhead(1, Weapon.EWeaponType.GuidedWeapon, Warhead.EWarheadType.HEAT), GlobalVariables.EArmorRating.Heavy);
             AssertDamage(100, WeaponWithWarhead(2, Weapon.EWeaponType.GuidedWeapon, Warhead.EWarheadType.HE_BlastFrag), GlobalVariables.EArmorRating.None);
             AssertDamage(0, WeaponWithWarhead(3, Weapon.EWeaponType.GuidedWeapon, Warhead.EWarheadType.Fragmentation), GlobalVariables.EArmorRating.Special);
-            Assert.Equal(0f, WeaponWithWarhead(4, Weapon.EWeaponType.Laser, Warhead.EWarheadType.Laser_COIL).method_148(GlobalVariables.EArmorRating.Medium, GlobalVariables.ETargetVisualSizeClass.Small));
+            Assert.Equal(0f, WeaponWithWarhead(4, Weapon.EWeaponType.Laser, Warhead.EWarheadType.Laser_COIL).GetDamagePercent(GlobalVariables.EArmorRating.Medium, GlobalVariables.ETargetVisualSizeClass.Small));
 
             TestDB.AddWeapon(scenario, 5, Weapon.EWeaponType.Dispenser);
             TestDB.AddWarhead(scenario, 5, 5, Warhead.EWarheadType.Weapon, 4);
-            Assert.Equal(0f, TestDB.NewWeapon(scenario, 5).method_148(GlobalVariables.EArmorRating.Medium, GlobalVariables.ETargetVisualSizeClass.Small));
+            Assert.Equal(0f, TestDB.NewWeapon(scenario, 5).GetDamagePercent(GlobalVariables.EArmorRating.Medium, GlobalVariables.ETargetVisualSizeClass.Small));
         }
 
         [Fact]
         public void Damage_GunsAndArmourPiercingRows()
         {
             Weapon gun = WeaponWithWarhead(1, Weapon.EWeaponType.Gun, Warhead.EWarheadType.Fragmentation_ABM, "Caliber", (int)Warhead.EWarheadCaliber.const_3);
-            Assert.Equal(100f, gun.method_148(GlobalVariables.EArmorRating.None, GlobalVariables.ETargetVisualSizeClass.Small));
+            Assert.Equal(100f, gun.GetDamagePercent(GlobalVariables.EArmorRating.None, GlobalVariables.ETargetVisualSizeClass.Small));
             AssertDamage(100, gun, GlobalVariables.EArmorRating.None, GlobalVariables.ETargetVisualSizeClass.Medium);
             AssertDamage(0, gun, GlobalVariables.EArmorRating.Special);
 
@@ -171,7 +171,7 @@ namespace Tests
             AssertDamage(50, WeaponWithWarhead(3, Weapon.EWeaponType.Gun, Warhead.EWarheadType.SemiAP, "ExpType", (int)Warhead.EExpType.const_48), GlobalVariables.EArmorRating.Medium);
             Weapon other = WeaponWithWarhead(4, Weapon.EWeaponType.GuidedWeapon, Warhead.EWarheadType.LongRodPenetrator);
             AssertDamage(80, other, GlobalVariables.EArmorRating.Heavy);
-            Assert.Equal(100f, other.method_148(GlobalVariables.EArmorRating.Light, GlobalVariables.ETargetVisualSizeClass.Small));
+            Assert.Equal(100f, other.GetDamagePercent(GlobalVariables.EArmorRating.Light, GlobalVariables.ETargetVisualSizeClass.Small));
         }
 
         private Weapon Guided(int id, string flagColumn, int commDevices, params ComponentSensor.Sensor_Type[] seekers)
@@ -200,9 +200,9 @@ namespace Tests
             Weapon active = Guided(1, null, 0, ComponentSensor.Sensor_Type.Radar);
             Assert.Equal("制导武器", active.WeaponTypeStr());
             Assert.Equal(Weapon.WeaponGuidanceType.Active, active.GetGuidance());
-            Assert.Equal("主动雷达制导(ARH)", active.method_274());
-            Assert.Equal("惯导 中程制导与主动雷达制导(ARH) 末端制导", Guided(2, "INSNavigation", 0, ComponentSensor.Sensor_Type.Radar).method_274());
-            Assert.Equal("被动红外", Guided(3, null, 0, ComponentSensor.Sensor_Type.Infrared).method_274());
+            Assert.Equal("主动雷达制导(ARH)", active.GuidanceStr());
+            Assert.Equal("惯导 中程制导与主动雷达制导(ARH) 末端制导", Guided(2, "INSNavigation", 0, ComponentSensor.Sensor_Type.Radar).GuidanceStr());
+            Assert.Equal("被动红外", Guided(3, null, 0, ComponentSensor.Sensor_Type.Infrared).GuidanceStr());
 
             AddSensor(90, ComponentSensor.Sensor_Type.Radar);
             AddSensor(91, ComponentSensor.Sensor_Type.LaserDesignator);
@@ -210,8 +210,8 @@ namespace Tests
             Link("WeaponIlluminators", "SensorID", 4, 90);
             Weapon laserLit = Guided(5, "IlluminateAtLaunch", 0, ComponentSensor.Sensor_Type.LaserSpotTracker);
             Link("WeaponIlluminators", "SensorID", 5, 91);
-            Assert.Equal("半主动雷达制导(SARH)", TestDB.NewWeapon(scenario, 4).method_274());
-            Assert.Equal("半主动激光制导(SALH)", TestDB.NewWeapon(scenario, 5).method_274());
+            Assert.Equal("半主动雷达制导(SARH)", TestDB.NewWeapon(scenario, 4).GuidanceStr());
+            Assert.Equal("半主动激光制导(SALH)", TestDB.NewWeapon(scenario, 5).GuidanceStr());
 
             TestDB.AddWeapon(scenario, 6, Weapon.EWeaponType.Gun);
             Assert.Equal("火炮", TestDB.NewWeapon(scenario, 6).WeaponTypeStr());
@@ -260,14 +260,14 @@ namespace Tests
 
             Assert.True(mine.method_155());
             Assert.False(drifting.method_155());
-            Assert.Equal(70f, missile.method_159());
-            Assert.False(missile.method_191() || mine.method_191());
-            Assert.True(decoy.method_208());
-            Assert.False(missile.method_208());
+            Assert.Equal(70f, missile.GetMaxRange());
+            Assert.False(missile.CarriesRVOrHGV() || mine.CarriesRVOrHGV());
+            Assert.True(decoy.IsDecoy());
+            Assert.False(missile.IsDecoy());
             Assert.True(tank.IsTank());
             Assert.True(rv.IsRVOrHGV() && hgv.IsRVOrHGV() && hgv.IsMissile());
             Assert.False(missile.IsRVOrHGV() || missile.IsBallisticMissile());
-            missile.struct36_0.bBallisticMissileRocketBooster = true;
+            missile.stWeaponCode.bBallisticMissileRocketBooster = true;
             Assert.True(missile.IsBallisticMissile());
             Assert.True(missile.IsMissile() && rv.IsMissile() && missile.IsGuidedWeapon());
             Assert.False(mine.IsMissile() || mine.IsGuidedWeapon() || new Aircraft(ref scenario).IsMissile());
@@ -275,10 +275,10 @@ namespace Tests
             Assert.Equal(GlobalVariables.ETargetVisualSizeClass.Medium, missile.GetTargetVisualSizeClass());
             Assert.Equal(GlobalVariables.ETargetVisualSizeClass.VSmall, mine.GetTargetVisualSizeClass());
 
-            string[] ids = { missile.sID, missile.warhead_0[0].sID, missile.warhead_0[1].sID };
+            string[] ids = { missile.sID, missile.arrWarhead[0].sID, missile.arrWarhead[1].sID };
             missile.GenID();
-            Assert.All(new[] { missile.sID, missile.warhead_0[0].sID, missile.warhead_0[1].sID }, id => Assert.DoesNotContain(id, ids));
-            Assert.NotEqual(missile.warhead_0[0].sID, missile.warhead_0[1].sID);
+            Assert.All(new[] { missile.sID, missile.arrWarhead[0].sID, missile.arrWarhead[1].sID }, id => Assert.DoesNotContain(id, ids));
+            Assert.NotEqual(missile.arrWarhead[0].sID, missile.arrWarhead[1].sID);
 
             Assert.Equal(60f, missile.Kinematics().CanAdjustPitchRange());
             Assert.Equal(30f, mine.Kinematics().CanAdjustPitchRange2());

@@ -62,8 +62,8 @@ namespace WeaponsExample
                 Console.WriteLine();
                 Console.WriteLine(weapon.DBID + " " + weapon.Name + " (id " + weapon.sID + ")");
                 Console.WriteLine("  type: " + weapon.WeaponTypeStr());
-                Console.WriteLine("  guidance: " + weapon.method_274());
-                Console.WriteLine("  targets: " + string.Join(", ", weapon.method_150()));
+                Console.WriteLine("  guidance: " + weapon.GuidanceStr());
+                Console.WriteLine("  targets: " + string.Join(", ", weapon.TargetTypesStr()));
                 Console.WriteLine("  Mach at 900 knots and 10000 m: " + AngleCalc.ComputeMach(10000.0, 900.0).ToString("0.00"));
             }
 

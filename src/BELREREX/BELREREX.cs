@@ -258,14 +258,14 @@ namespace BELREREX
         }
 
         /// <summary>
-        /// RV and BallisticMissile weapons are held to 2. Other weapons get 60 when method_199 is
+        /// RV and BallisticMissile weapons are held to 2. Other weapons get 60 when CanTargetAir is
         /// true and 30 otherwise.
         /// </summary>
         public override float CanAdjustPitchRange()
         {
             if (this.GetWeapon().GetWeaponType() != Weapon.EWeaponType.RV && this.GetWeapon().GetWeaponType() != Weapon.EWeaponType.BallisticMissile)
             {
-                if (((Weapon)this.mActiveUnit).method_199())
+                if (((Weapon)this.mActiveUnit).CanTargetAir())
                 {
                     return 60f;
                 }
@@ -282,7 +282,7 @@ namespace BELREREX
         {
             if (this.GetWeapon().GetWeaponType() != Weapon.EWeaponType.RV && this.GetWeapon().GetWeaponType() != Weapon.EWeaponType.BallisticMissile)
             {
-                if (((Weapon)this.mActiveUnit).method_199())
+                if (((Weapon)this.mActiveUnit).CanTargetAir())
                 {
                     return 60f;
                 }

@@ -533,7 +533,7 @@ namespace JalriVo
 				int num = list.Count - 1;
 				for (int num2 = 0; num2 <= num; num2++)
 				{
-					if (list[num2].sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+					if (list[num2].eSensorType == ComponentSensor.Sensor_Type.Radar)
 					{
 						return true;
 					}
@@ -541,18 +541,18 @@ namespace JalriVo
 				if (bIsWeapon)
 				{
 					Weapon weapon = (Weapon)this;
-					Warhead[] array = weapon.warhead_0;
+					Warhead[] array = weapon.arrWarhead;
 					foreach (Warhead warhead in array)
 					{
-						if (warhead.warheadType_0 == Warhead.EWarheadType.Weapon)
+						if (warhead.eWarheadType == Warhead.EWarheadType.Weapon)
 						{
-							Weapon weapon2 = warhead.method_17(weapon.mScenario);
+							Weapon weapon2 = warhead.GetPayloadWeapon(weapon.mScenario);
 							List<ComponentSensor> list2 = new List<ComponentSensor>();
 							list2.AddRange(weapon2.GetSensorArrEx());
 							int num3 = list2.Count - 1;
 							for (int num4 = 0; num4 <= num3; num4++)
 							{
-								if (list2[num4].sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+								if (list2[num4].eSensorType == ComponentSensor.Sensor_Type.Radar)
 								{
 									return true;
 								}
@@ -589,7 +589,7 @@ namespace JalriVo
 				{
 					if (num2 <= num)
 					{
-						if (list[num2].sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+						if (list[num2].eSensorType == ComponentSensor.Sensor_Type.Infrared)
 						{
 							result = true;
 							break;
@@ -880,7 +880,7 @@ namespace JalriVo
 							{
 								continue;
 							}
-							Weapon weapon = mScenario.method_87(Convert.ToInt32(dataRow["ID"])).warhead_0[0].method_17(mScenario);
+							Weapon weapon = mScenario.NewWeapon(Convert.ToInt32(dataRow["ID"])).arrWarhead[0].GetPayloadWeapon(mScenario);
 							if (weapon != null)
 							{
 								if (weapon.fSurfaceRangeMax > num)

@@ -19,19 +19,19 @@ namespace JalriVo
             MineSweep
         }
 
-        public Sensor_Type sensor_Type_0;
+        public Sensor_Type eSensorType;
 
         public ComponentSensor(ActiveUnit activeUnit, int dbid, string name, Sensor_Type sensorType)
             : base(activeUnit)
         {
             DBID = dbid;
             Name = name;
-            sensor_Type_0 = sensorType;
+            eSensorType = sensorType;
         }
 
         public bool IsSonar()
         {
-            return sensor_Type_0 == Sensor_Type.ActiveSonar || sensor_Type_0 == Sensor_Type.PassiveSonar;
+            return eSensorType == Sensor_Type.ActiveSonar || eSensorType == Sensor_Type.PassiveSonar;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace JalriVo
         /// </summary>
         public bool IsDeMine()
         {
-            return sensor_Type_0 == Sensor_Type.MineSweep;
+            return eSensorType == Sensor_Type.MineSweep;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace JalriVo
         /// </summary>
         public bool CanBeActive()
         {
-            return sensor_Type_0 == Sensor_Type.Radar || sensor_Type_0 == Sensor_Type.LaserDesignator || sensor_Type_0 == Sensor_Type.ActiveSonar;
+            return eSensorType == Sensor_Type.Radar || eSensorType == Sensor_Type.LaserDesignator || eSensorType == Sensor_Type.ActiveSonar;
         }
     }
 }

@@ -50,7 +50,7 @@ namespace JalriVo
         /// <summary>
         /// A new weapon built from the database, or null when the id is not there.
         /// </summary>
-        public Weapon method_87(int weaponDBID)
+        public Weapon NewWeapon(int weaponDBID)
         {
             Scenario theScen = this;
             return Weapon.NewWeapon(ref theScen, weaponDBID);

@@ -45,7 +45,7 @@ namespace JalriVo
         }
 
         /// <summary>
-        /// Any value not named here takes the default branch of Weapon.method_148.
+        /// Any value not named here takes the default branch of Weapon.GetDamagePercent.
         /// </summary>
         public enum EExpType : short
         {
@@ -55,9 +55,9 @@ namespace JalriVo
             const_54 = 54
         }
 
-        public EWarheadType warheadType_0;
+        public EWarheadType eWarheadType;
 
-        public EWarheadCaliber warheadCaliber_0;
+        public EWarheadCaliber eWarheadCaliber;
 
         public EExpType eExpType;
 
@@ -76,15 +76,15 @@ namespace JalriVo
         /// The weapon that a warhead of type Weapon carries, built from the database once; null
         /// for any other type.
         /// </summary>
-        public Weapon method_17(Scenario scenario)
+        public Weapon GetPayloadWeapon(Scenario scenario)
         {
-            if (warheadType_0 != EWarheadType.Weapon)
+            if (eWarheadType != EWarheadType.Weapon)
             {
                 return null;
             }
             if (mPayloadWeapon == null)
             {
-                mPayloadWeapon = scenario.method_87(nPayloadWeaponID);
+                mPayloadWeapon = scenario.NewWeapon(nPayloadWeaponID);
             }
             return mPayloadWeapon;
         }
@@ -92,9 +92,9 @@ namespace JalriVo
         /// <summary>
         /// True when the warhead carries a re-entry or hypersonic glide vehicle.
         /// </summary>
-        public bool method_14(Scenario scenario)
+        public bool CarriesRVOrHGV(Scenario scenario)
         {
-            Weapon payload = method_17(scenario);
+            Weapon payload = GetPayloadWeapon(scenario);
             return payload != null && payload.IsRVOrHGV();
         }
     }

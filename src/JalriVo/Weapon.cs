@@ -52,16 +52,16 @@ namespace JalriVo
         public int nTargetSpeedMax;
         public float float_47;
         public BELREREX.WeaponTarget cWeaponTarget;
-        public Warhead[] warhead_0;
-        public HashSet<int> hashSet_0;
+        public Warhead[] arrWarhead;
+        public HashSet<int> hashIlluminatorIDs;
         protected float fBT;
         protected float fDRT;
-        public Weapon.STWeaponCode struct36_0;
+        public Weapon.STWeaponCode stWeaponCode;
         ActiveUnit mFiringParent;
         protected string sFiringParent;
         private ActiveUnit mLinkedUnit;
-        protected string string_10;
-        public Weapon.Enum127 eSearchPatternType;
+        protected string sLinkedUnit;
+        public Weapon.ESearchPatternType eSearchPatternType;
         private Weapon.WeaponGuidanceType? mGuidance;
         public GeoPoint gpLaunchPoint;
 
@@ -69,11 +69,11 @@ namespace JalriVo
 
         public bool bCanActAsSensor;
         private ComponentSensor mLinkedSensor;
-        protected string string_11;
+        protected string sLinkedSensor;
         public bool bARM_SEIM;
         [System.Runtime.CompilerServices.AccessedThroughProperty("WeaponWeapons")]
         private ObservableList<WeaponRec> mWeaponRecList;
-        public List<Weapon.EASMode> list_3;
+        public List<Weapon.EASMode> listASMode;
         internal bool bool_31;
         private BELREREX.Weapon_Kinematics mWeapon_Kinematics;
         protected ActiveUnit mIlluminatorUnit;
@@ -86,36 +86,36 @@ namespace JalriVo
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public void SetWeaponRecList(ObservableList<WeaponRec> observableList_3)
+        public void SetWeaponRecList(ObservableList<WeaponRec> weaponRecs)
         {
-            this.mWeaponRecList = observableList_3;
+            this.mWeaponRecList = weaponRecs;
         }
 
         public override void GenID()
         {
             base.GenID();
-            Warhead[] array = this.warhead_0;
+            Warhead[] array = this.arrWarhead;
             for (int index = 0; index < array.Length; ++index)
                 array[index].GenID();
         }
 
-        public override void Init(ref Scenario scenario_1, Dictionary<string, Base> dictionary_0, List<ActiveUnit> list_4, bool bool_34)
+        public override void Init(ref Scenario scenario, Dictionary<string, Base> units, List<ActiveUnit> unitsWithoutSide, bool option)
         {
             try
             {
-                base.Init(ref scenario_1, dictionary_0, list_4, bool_34);
-                if (!Information.IsNothing(string_10))
-                    scenario_1.GetActiveUnits().TryGetValue(string_10, out mLinkedUnit);
+                base.Init(ref scenario, units, unitsWithoutSide, option);
+                if (!Information.IsNothing(sLinkedUnit))
+                    scenario.GetActiveUnits().TryGetValue(sLinkedUnit, out mLinkedUnit);
                 if (!Information.IsNothing(sFiringParent))
-                    scenario_1.GetActiveUnits().TryGetValue(sFiringParent, out mFiringParent);
-                if (!Information.IsNothing(string_11))
+                    scenario.GetActiveUnits().TryGetValue(sFiringParent, out mFiringParent);
+                if (!Information.IsNothing(sLinkedSensor))
                 {
-                    foreach (ActiveUnit activeUnit in scenario_1.GetActiveUnits().Values)
+                    foreach (ActiveUnit activeUnit in scenario.GetActiveUnits().Values)
                     {
                         ComponentSensor[] sensorArr = activeUnit.GetSensorArr();
                         foreach (ComponentSensor sensor in sensorArr)
                         {
-                            if (String.CompareOrdinal(sensor.sID, string_11) == 0)
+                            if (String.CompareOrdinal(sensor.sID, sLinkedSensor) == 0)
                             {
                                 mLinkedSensor = sensor;
                                 break;
@@ -135,9 +135,9 @@ namespace JalriVo
             }
         }
 
-        public void SetTechGenerationClass(GlobalVariables.ETechGenerationClass techGenerationClass_1)
+        public void SetTechGenerationClass(GlobalVariables.ETechGenerationClass techGenerationClass)
         {
-            eTechGenerationClass = techGenerationClass_1;
+            eTechGenerationClass = techGenerationClass;
         }
 
         public float GetCruiseAltitude_ASL()
@@ -145,9 +145,9 @@ namespace JalriVo
             return this.fCruiseAltitude_ASL;
         }
 
-        public void SetCruiseAltitude_ASL(float float_52)
+        public void SetCruiseAltitude_ASL(float value)
         {
-            this.fCruiseAltitude_ASL = float_52;
+            this.fCruiseAltitude_ASL = value;
         }
 
         public override float GetCurrentHeading()
@@ -155,9 +155,9 @@ namespace JalriVo
             return base.GetCurrentHeading();
         }
 
-        public override void SetCurrentHeading(float float_52)
+        public override void SetCurrentHeading(float heading)
         {
-            base.SetCurrentHeading(float_52);
+            base.SetCurrentHeading(heading);
         }
 
         internal virtual bool IsHGV()
@@ -173,42 +173,42 @@ namespace JalriVo
             return this.arrSensor;
         }
 
-        public float method_148(GlobalVariables.EArmorRating armorRating_0, GlobalVariables.ETargetVisualSizeClass targetVisualSizeClass_0)
+        public float GetDamagePercent(GlobalVariables.EArmorRating armorRating, GlobalVariables.ETargetVisualSizeClass targetVisualSizeClass)
         {
-            Warhead warhead = this.warhead_0[0];
-            if (armorRating_0 == GlobalVariables.EArmorRating.None && this.GetWeaponType() == Weapon.EWeaponType.Gun)
+            Warhead warhead = this.arrWarhead[0];
+            if (armorRating == GlobalVariables.EArmorRating.None && this.GetWeaponType() == Weapon.EWeaponType.Gun)
             {
-                switch (targetVisualSizeClass_0)
+                switch (targetVisualSizeClass)
                 {
                     case GlobalVariables.ETargetVisualSizeClass.Stealthy:
                         return 100.0f;
                     case GlobalVariables.ETargetVisualSizeClass.Small:
-                        Warhead.EWarheadCaliber warheadCaliber1 = warhead.warheadCaliber_0;
+                        Warhead.EWarheadCaliber warheadCaliber1 = warhead.eWarheadCaliber;
                         if ((short)warheadCaliber1 >= 2001 && (short)warheadCaliber1 <= 2002)
                             break;
                         return 100.0f;
                     case GlobalVariables.ETargetVisualSizeClass.Medium:
-                        Warhead.EWarheadCaliber warheadCaliber2 = warhead.warheadCaliber_0;
+                        Warhead.EWarheadCaliber warheadCaliber2 = warhead.eWarheadCaliber;
                         if ((short)warheadCaliber2 >= 2001 && (short)warheadCaliber2 <= 2003)
                             break;
                         return 100.0f;
                     case GlobalVariables.ETargetVisualSizeClass.Large:
                     case GlobalVariables.ETargetVisualSizeClass.VLarge:
-                        Warhead.EWarheadCaliber warheadCaliber3 = warhead.warheadCaliber_0;
+                        Warhead.EWarheadCaliber warheadCaliber3 = warhead.eWarheadCaliber;
                         if ((short)warheadCaliber3 >= 2001 && (short)warheadCaliber3 <= 2004)
                             break;
                         return 100.0f;
                 }
             }
             short num2 = 0;
-            switch (warhead.warheadType_0)
+            switch (warhead.eWarheadType)
             {
                 case Warhead.EWarheadType.Incendiary:
                     num2 = 0;
                     break;
                 case Warhead.EWarheadType.SuperFrag:
                 case Warhead.EWarheadType.Fragmentation_ABM:
-                    switch (armorRating_0)
+                    switch (armorRating)
                     {
                         case GlobalVariables.EArmorRating.None:
                         case GlobalVariables.EArmorRating.Armor_Handgun:
@@ -242,13 +242,13 @@ namespace JalriVo
                     }
                     break;
                 case Warhead.EWarheadType.Weapon:
-                    return this.warhead_0[0].method_17(this.mScenario).method_148(armorRating_0, targetVisualSizeClass_0);
+                    return this.arrWarhead[0].GetPayloadWeapon(this.mScenario).GetDamagePercent(armorRating, targetVisualSizeClass);
                 case Warhead.EWarheadType.Nuclear:
                     num2 = 0;
                     break;
                 case Warhead.EWarheadType.HEAT:
                 case Warhead.EWarheadType.Cluster_AT:
-                    switch (armorRating_0)
+                    switch (armorRating)
                     {
                         case GlobalVariables.EArmorRating.Medium:
                             num2 = 60;
@@ -267,7 +267,7 @@ namespace JalriVo
                 case Warhead.EWarheadType.Fragmentation:
                 case Warhead.EWarheadType.ContinuousRod:
                 case Warhead.EWarheadType.Cluster_AP:
-                    switch (armorRating_0)
+                    switch (armorRating)
                     {
                         case GlobalVariables.EArmorRating.None:
                         case GlobalVariables.EArmorRating.Armor_Handgun:
@@ -301,7 +301,7 @@ namespace JalriVo
                 case Warhead.EWarheadType.Laser_DeuteriumFluoride:
                 case Warhead.EWarheadType.Laser_SolidStateFiber:
                 case Warhead.EWarheadType.Laser_CarbonDioxide:
-                    switch (armorRating_0)
+                    switch (armorRating)
                     {
                         case GlobalVariables.EArmorRating.None:
                             num2 = 100;
@@ -338,7 +338,7 @@ namespace JalriVo
                     switch (warhead.eExpType)
                     {
                         case Warhead.EExpType.const_54:
-                            switch (armorRating_0)
+                            switch (armorRating)
                             {
                                 case GlobalVariables.EArmorRating.Armor_Handgun:
                                     num2 = 90;
@@ -374,7 +374,7 @@ namespace JalriVo
                             }
                             break;
                         case Warhead.EExpType.const_47:
-                            switch (armorRating_0)
+                            switch (armorRating)
                             {
                                 case GlobalVariables.EArmorRating.Armor_Handgun:
                                     num2 = 85;
@@ -412,7 +412,7 @@ namespace JalriVo
                             }
                             break;
                         case Warhead.EExpType.const_48:
-                            switch (armorRating_0)
+                            switch (armorRating)
                             {
                                 case GlobalVariables.EArmorRating.Armor_Handgun:
                                     num2 = 100;
@@ -452,7 +452,7 @@ namespace JalriVo
                             }
                             break;
                         case Warhead.EExpType.const_49:
-                            switch (armorRating_0)
+                            switch (armorRating)
                             {
                                 case GlobalVariables.EArmorRating.Armor_Handgun:
                                     num2 = 100;
@@ -493,12 +493,12 @@ namespace JalriVo
                             }
                             break;
                         default:
-                            if (armorRating_0 == GlobalVariables.EArmorRating.Heavy)
+                            if (armorRating == GlobalVariables.EArmorRating.Heavy)
                             {
                                 num2 = 80;
                                 break;
                             }
-                            if (armorRating_0 == GlobalVariables.EArmorRating.Special)
+                            if (armorRating == GlobalVariables.EArmorRating.Special)
                             {
                                 num2 = 50;
                                 break;
@@ -510,7 +510,7 @@ namespace JalriVo
                 case Warhead.EWarheadType.DepthCharge:
                 case Warhead.EWarheadType.Torpedo:
                 case Warhead.EWarheadType.Cluster_SmartSubs:
-                    switch (armorRating_0)
+                    switch (armorRating)
                     {
                         case GlobalVariables.EArmorRating.Light:
                             num2 = 90;
@@ -539,7 +539,7 @@ namespace JalriVo
                 return (float)num3;
         }
 
-        public List<string> method_150()
+        public List<string> TargetTypesStr()
         {
             List<string> stringList = new List<string>();
             if (this.cWeaponTarget.bAircraft)
@@ -668,7 +668,7 @@ namespace JalriVo
                 return false;
         }
 
-        public float method_159()
+        public float GetMaxRange()
         {
             return Math.Max(this.fAirRangeMax, Math.Max(this.fSurfaceRangeMax, Math.Max(this.fLandRangeMax, this.fSubsurfaceRangeMax)));
         }
@@ -678,15 +678,15 @@ namespace JalriVo
             return this.eWeaponType;
         }
 
-        public void SetWeaponType(Weapon.EWeaponType _WeaponType_1)
+        public void SetWeaponType(Weapon.EWeaponType weaponType)
         {
-            this.eWeaponType = _WeaponType_1;
+            this.eWeaponType = weaponType;
         }
 
         public Weapon.WeaponGuidanceType GetGuidance()
         {
             if (!this.mGuidance.HasValue)
-                this.method_271();
+                this.ComputeGuidance();
             return this.mGuidance.Value;
         }
 
@@ -695,9 +695,9 @@ namespace JalriVo
             return this.mCEPSurface;
         }
 
-        public void SetCEP_Surface(int int_21)
+        public void SetCEP_Surface(int value)
         {
-            this.mCEPSurface = int_21;
+            this.mCEPSurface = value;
         }
 
         public int GetCEP_Land()
@@ -705,9 +705,9 @@ namespace JalriVo
             return this.mCEPLand;
         }
 
-        public void SetCEP_Land(int int_21)
+        public void SetCEP_Land(int value)
         {
-            this.mCEPLand = int_21;
+            this.mCEPLand = value;
         }
 
         public ActiveUnit GetFiringParent()
@@ -727,17 +727,17 @@ namespace JalriVo
         {
             if (Information.IsNothing(this.mWeapon_Kinematics))
             {
-                ActiveUnit activeUnit_0 = this;
-                this.mWeapon_Kinematics = new BELREREX.Weapon_Kinematics(ref activeUnit_0);
+                ActiveUnit activeUnit = this;
+                this.mWeapon_Kinematics = new BELREREX.Weapon_Kinematics(ref activeUnit);
             }
             return this.mWeapon_Kinematics;
         }
 
-        public bool method_191()
+        public bool CarriesRVOrHGV()
         {
-            if (this.warhead_0.Length == 0)
+            if (this.arrWarhead.Length == 0)
                 return false;
-            else if (this.warhead_0[0].method_14(this.mScenario))
+            else if (this.arrWarhead[0].CarriesRVOrHGV(this.mScenario))
                 return true;
             else
                 return false;
@@ -763,7 +763,7 @@ namespace JalriVo
             this.fLatitude = value;
         }
 
-        public bool method_195()
+        public bool CanTargetLand()
         {
             if (!this.cWeaponTarget.bLandStructureHardened && !this.cWeaponTarget.bLandStructureSoft && (!this.cWeaponTarget.bMobileTargetHardened && !this.cWeaponTarget.bMobileTargetSoft) && (!this.cWeaponTarget.bRunway && !this.cWeaponTarget.bRadar))
                 return false;
@@ -771,7 +771,7 @@ namespace JalriVo
                 return true;
         }
 
-        public bool method_196()
+        public bool CanTargetSurface()
         {
             if (!this.cWeaponTarget.bSurfaceVessel && !this.cWeaponTarget.bRadar)
                 return false;
@@ -779,7 +779,7 @@ namespace JalriVo
                 return true;
         }
 
-        public bool method_198()
+        public bool CanTargetRadar()
         {
             return this.cWeaponTarget.bRadar;
         }
@@ -789,10 +789,10 @@ namespace JalriVo
             if (this.GetWeaponType() == Weapon.EWeaponType.BallisticMissile)
                 return true;
             else
-                return this.struct36_0.bBallisticMissileRocketBooster;
+                return this.stWeaponCode.bBallisticMissileRocketBooster;
         }
 
-        public bool method_199()
+        public bool CanTargetAir()
         {
             if (this.GetWeaponType() == Weapon.EWeaponType.Decoy_Vehicle)
                 return false;
@@ -848,8 +848,8 @@ namespace JalriVo
                         weapon.SetCruiseAltitude_ASL(100000.0f);
                     if (weapon.eWeaponType == Weapon.EWeaponType.RV)
                         weapon.fSurfaceRangeMin = 1f;
-                    if (weapon.IsBallisticMissile() && weapon.method_191())
-                        weapon.list_3.Add(Weapon.EASMode.const_1);
+                    if (weapon.IsBallisticMissile() && weapon.CarriesRVOrHGV())
+                        weapon.listASMode.Add(Weapon.EASMode.const_1);
                     if (string.IsNullOrEmpty(theGUID))
                         weapon.SetID(IDGenerator.Instance().Gen().ToLower());
                     else
@@ -870,18 +870,18 @@ namespace JalriVo
 
         private Weapon(ref Scenario theScen, int WeaponDBID, string theGUID = null) : base(ref theScen, null)
         {
-            this.warhead_0 = new Warhead[0];
-            this.hashSet_0 = new HashSet<int>();
-            this.struct36_0 = new Weapon.STWeaponCode();
+            this.arrWarhead = new Warhead[0];
+            this.hashIlluminatorIDs = new HashSet<int>();
+            this.stWeaponCode = new Weapon.STWeaponCode();
             this.SetWeaponRecList(new ObservableList<WeaponRec>());
-            this.list_3 = new List<Weapon.EASMode>();
+            this.listASMode = new List<Weapon.EASMode>();
             this.bool_31 = false;
             this.bool_32 = false;
             this.bIsWeapon = true;
             this.method_134();
         }
 
-        public bool method_208()
+        public bool IsDecoy()
         {
             if (this.eWeaponType != Weapon.EWeaponType.Decoy_Expendable && !(this.eWeaponType == Weapon.EWeaponType.Decoy_Towed) && this.eWeaponType != Weapon.EWeaponType.Decoy_Vehicle)
                 return false;
@@ -897,15 +897,15 @@ namespace JalriVo
                 return true;
         }
 
-        public void method_271()
+        public void ComputeGuidance()
         {
             if (this.GetWeaponType() == Weapon.EWeaponType.Decoy_Vehicle)
                 this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial);
-            else if (this.struct36_0.bIlluminateAtLaunch)
+            else if (this.stWeaponCode.bIlluminateAtLaunch)
             {
                 if (this.arrSensor.Length != 0)
                 {
-                    switch (this.arrSensor[0].sensor_Type_0)
+                    switch (this.arrSensor[0].eSensorType)
                     {
                         case ComponentSensor.Sensor_Type.LaserSpotTracker:
                             this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.SemiActive);
@@ -923,15 +923,15 @@ namespace JalriVo
                 else
                     this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.BeamRiding);
             }
-            else if (this.hashSet_0.Count > 0 && this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0 && !this.struct36_0.bTerminalIllumination && this.HasRadar())
+            else if (this.hashIlluminatorIDs.Count > 0 && this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0 && !this.stWeaponCode.bTerminalIllumination && this.HasRadar())
                 this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.TimesharedSemiActive_Plus_Active);
-            else if (this.struct36_0.bTerminalIllumination)
+            else if (this.stWeaponCode.bTerminalIllumination)
             {
                 if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
                 {
                     if (this.HasInfrared())
                     {
-                        if (!this.struct36_0.bBearingOnlyLaunch && !this.struct36_0.bWeaponINSNavigation && (!this.struct36_0.bWeaponINSGPSNavigation && !this.struct36_0.bWeaponTERCOMNavigation))
+                        if (!this.stWeaponCode.bBearingOnlyLaunch && !this.stWeaponCode.bWeaponINSNavigation && (!this.stWeaponCode.bWeaponINSGPSNavigation && !this.stWeaponCode.bWeaponTERCOMNavigation))
                             this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Passive);
                         else
                             this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_Passive);
@@ -946,7 +946,7 @@ namespace JalriVo
             {
                 if (this.HasPassiveSensor())
                 {
-                    if (!this.struct36_0.bBearingOnlyLaunch && !this.struct36_0.bWeaponINSNavigation && (!this.struct36_0.bWeaponINSGPSNavigation && !this.struct36_0.bWeaponTERCOMNavigation))
+                    if (!this.stWeaponCode.bBearingOnlyLaunch && !this.stWeaponCode.bWeaponINSNavigation && (!this.stWeaponCode.bWeaponINSGPSNavigation && !this.stWeaponCode.bWeaponTERCOMNavigation))
                     {
                         if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
                             this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Passive);
@@ -963,7 +963,7 @@ namespace JalriVo
                 else
                     this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial);
             }
-            else if (this.struct36_0.bBearingOnlyLaunch)
+            else if (this.stWeaponCode.bBearingOnlyLaunch)
             {
                 if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
                     this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_Active);
@@ -981,62 +981,62 @@ namespace JalriVo
             return base.GetCurrentAltitude(DoSanityCheck);
         }
 
-        public string method_274()
+        public string GuidanceStr()
         {
             string str = "";
             string strAdd = "";
             bool b = false;
-            if (this.struct36_0.bWeaponINSNavigation)
+            if (this.stWeaponCode.bWeaponINSNavigation)
             {
                 str = "惯导";
                 b = true;
             }
-            else if (this.struct36_0.bWeaponINSGPSNavigation)
+            else if (this.stWeaponCode.bWeaponINSGPSNavigation)
             {
                 str = "GPS惯导";
                 b = true;
             }
-            else if (this.struct36_0.bWeaponTERCOMNavigation)
+            else if (this.stWeaponCode.bWeaponTERCOMNavigation)
             {
                 str = "地形匹配";
                 b = true;
             }
-            else if (this.struct36_0.bAntiAirRearAspect)
+            else if (this.stWeaponCode.bAntiAirRearAspect)
             {
                 str = "后向攻击";
                 b = true;
             }
-            else if (this.struct36_0.bAntiAirSternChase)
+            else if (this.stWeaponCode.bAntiAirSternChase)
             {
                 str = "尾追攻击";
                 b = true;
             }
-            else if (this.struct36_0.bAntiAirAllAspect)
+            else if (this.stWeaponCode.bAntiAirAllAspect)
             {
                 str = "全向攻击";
                 b = true;
             }
-            else if (this.struct36_0.bAntiAirDogfight)
+            else if (this.stWeaponCode.bAntiAirDogfight)
             {
                 str = "全向大离轴攻击";
                 b = true;
             }
-            else if (this.struct36_0.bTorpedoPatternRunning)
+            else if (this.stWeaponCode.bTorpedoPatternRunning)
             {
                 str = "预置航迹";
                 b = true;
             }
-            else if (this.struct36_0.bTorpedoStraightRunningTimeDetonation)
+            else if (this.stWeaponCode.bTorpedoStraightRunningTimeDetonation)
             {
                 str = "直航定时引爆";
                 b = true;
             }
-            else if (this.struct36_0.bTorpedoStraightRunning)
+            else if (this.stWeaponCode.bTorpedoStraightRunning)
             {
                 str = "直航";
                 b = true;
             }
-            else if (this.struct36_0.bTorpedoWakeHoming)
+            else if (this.stWeaponCode.bTorpedoWakeHoming)
             {
                 str = "尾流自导";
                 b = true;
@@ -1045,15 +1045,15 @@ namespace JalriVo
             {
                 case Weapon.WeaponGuidanceType.SemiActive:
                     str = "半主动";
-                    if (this.hashSet_0.Count > 0)
+                    if (this.hashIlluminatorIDs.Count > 0)
                     {
-                        foreach (int num in this.hashSet_0)
+                        foreach (int num in this.hashIlluminatorIDs)
                         {
                             var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                                 return str + "雷达制导(SARH)";
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.LaserDesignator)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.LaserDesignator)
                                 return str + "激光制导(SALH)";
                         }
                         return str;
@@ -1061,18 +1061,18 @@ namespace JalriVo
                     break;
                 case Weapon.WeaponGuidanceType.Inertial_Plus_SemiActive:
                     str = "惯性中程制导与半主动";
-                    if (this.hashSet_0.Count > 0)
+                    if (this.hashIlluminatorIDs.Count > 0)
                     {
-                        foreach (int num in this.hashSet_0)
+                        foreach (int num in this.hashIlluminatorIDs)
                         {
                             var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(SARH)";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.LaserDesignator)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.LaserDesignator)
                             {
                                 str += "激光制导(SALH)";
                                 break;
@@ -1083,18 +1083,18 @@ namespace JalriVo
                     break;
                 case Weapon.WeaponGuidanceType.Datalink_Plus_SemiActive:
                     str = "数据链中程制导与半主动";
-                    if (this.hashSet_0.Count > 0)
+                    if (this.hashIlluminatorIDs.Count > 0)
                     {
-                        foreach (int num in this.hashSet_0)
+                        foreach (int num in this.hashIlluminatorIDs)
                         {
                             var cDB = this.mScenario.DBConnection();
                             ComponentSensor componentSensor = DBFunctions.QuerySensor(num, ref cDB);
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(SARH)";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.LaserDesignator)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.LaserDesignator)
                             {
                                 str += "激光制导(SALH)";
                                 break;
@@ -1105,9 +1105,9 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Infrared)
                                 strAdd = "使用红外备份导引头";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Visual)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Visual)
                                 strAdd = "使用光电备份导引头";
                         }
                     }
@@ -1121,17 +1121,17 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Infrared)
                             {
                                 str += "红外";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Visual)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Visual)
                             {
                                 str += "光电";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.ESM)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.ESM)
                             {
                                 str += "雷达制导";
                                 break;
@@ -1150,17 +1150,17 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Infrared)
                             {
                                 str += "红外";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Visual)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Visual)
                             {
                                 str += "光电";
                                 break;
                             }
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.ESM)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.ESM)
                             {
                                 str += "雷达制导(ARM)";
                                 break;
@@ -1180,7 +1180,7 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(ARH)";
                                 break;
@@ -1197,7 +1197,7 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(ARH)";
                                 break;
@@ -1221,11 +1221,11 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                                 str += "雷达制导(ARH)";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Infrared)
                                 strAdd = "使用红外备份导引头";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Visual)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Visual)
                                 strAdd = "使用光电备份导引头";
                         }
                     }
@@ -1237,13 +1237,13 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                                 str += "雷达制导(ARH)";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Infrared)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Infrared)
                                 strAdd = "使用红外备份导引头";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Visual)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Visual)
                                 strAdd = "使用光电备份导引头";
-                            else if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.ESM && this.cWeaponTarget.bRadar)
+                            else if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.ESM && this.cWeaponTarget.bRadar)
                                 strAdd = "使用反雷达备份导引头";
                         }
                     }
@@ -1267,7 +1267,7 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(ARH)";
                                 break;
@@ -1282,7 +1282,7 @@ namespace JalriVo
                     {
                         foreach (ComponentSensor componentSensor in this.arrSensor)
                         {
-                            if (componentSensor.sensor_Type_0 == ComponentSensor.Sensor_Type.Radar)
+                            if (componentSensor.eSensorType == ComponentSensor.Sensor_Type.Radar)
                             {
                                 str += "雷达制导(ARH)";
                                 break;
@@ -1342,7 +1342,7 @@ namespace JalriVo
             Paratroops = 9003,
         }
 
-        public enum Enum127 : byte
+        public enum ESearchPatternType : byte
         {
             const_0,
             const_1,

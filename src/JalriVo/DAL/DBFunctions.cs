@@ -110,21 +110,21 @@ namespace JalriVo.DAL
                 weapon.fLandRangeMin = Convert.ToSingle(reader["LandRangeMin"]);
                 weapon.fSubsurfaceRangeMax = Convert.ToSingle(reader["SubsurfaceRangeMax"]);
                 weapon.fSubsurfaceRangeMin = Convert.ToSingle(reader["SubsurfaceRangeMin"]);
-                weapon.struct36_0.bIlluminateAtLaunch = Convert.ToBoolean(reader["IlluminateAtLaunch"]);
-                weapon.struct36_0.bTerminalIllumination = Convert.ToBoolean(reader["TerminalIllumination"]);
-                weapon.struct36_0.bBearingOnlyLaunch = Convert.ToBoolean(reader["BearingOnlyLaunch"]);
-                weapon.struct36_0.bWeaponINSNavigation = Convert.ToBoolean(reader["INSNavigation"]);
-                weapon.struct36_0.bWeaponINSGPSNavigation = Convert.ToBoolean(reader["INSGPSNavigation"]);
-                weapon.struct36_0.bWeaponTERCOMNavigation = Convert.ToBoolean(reader["TERCOMNavigation"]);
-                weapon.struct36_0.bAntiAirRearAspect = Convert.ToBoolean(reader["AntiAirRearAspect"]);
-                weapon.struct36_0.bAntiAirSternChase = Convert.ToBoolean(reader["AntiAirSternChase"]);
-                weapon.struct36_0.bAntiAirAllAspect = Convert.ToBoolean(reader["AntiAirAllAspect"]);
-                weapon.struct36_0.bAntiAirDogfight = Convert.ToBoolean(reader["AntiAirDogfight"]);
-                weapon.struct36_0.bTorpedoPatternRunning = Convert.ToBoolean(reader["TorpedoPatternRunning"]);
-                weapon.struct36_0.bTorpedoStraightRunningTimeDetonation = Convert.ToBoolean(reader["TorpedoStraightRunningTimeDetonation"]);
-                weapon.struct36_0.bTorpedoStraightRunning = Convert.ToBoolean(reader["TorpedoStraightRunning"]);
-                weapon.struct36_0.bTorpedoWakeHoming = Convert.ToBoolean(reader["TorpedoWakeHoming"]);
-                weapon.struct36_0.bBallisticMissileRocketBooster = Convert.ToBoolean(reader["BallisticMissileRocketBooster"]);
+                weapon.stWeaponCode.bIlluminateAtLaunch = Convert.ToBoolean(reader["IlluminateAtLaunch"]);
+                weapon.stWeaponCode.bTerminalIllumination = Convert.ToBoolean(reader["TerminalIllumination"]);
+                weapon.stWeaponCode.bBearingOnlyLaunch = Convert.ToBoolean(reader["BearingOnlyLaunch"]);
+                weapon.stWeaponCode.bWeaponINSNavigation = Convert.ToBoolean(reader["INSNavigation"]);
+                weapon.stWeaponCode.bWeaponINSGPSNavigation = Convert.ToBoolean(reader["INSGPSNavigation"]);
+                weapon.stWeaponCode.bWeaponTERCOMNavigation = Convert.ToBoolean(reader["TERCOMNavigation"]);
+                weapon.stWeaponCode.bAntiAirRearAspect = Convert.ToBoolean(reader["AntiAirRearAspect"]);
+                weapon.stWeaponCode.bAntiAirSternChase = Convert.ToBoolean(reader["AntiAirSternChase"]);
+                weapon.stWeaponCode.bAntiAirAllAspect = Convert.ToBoolean(reader["AntiAirAllAspect"]);
+                weapon.stWeaponCode.bAntiAirDogfight = Convert.ToBoolean(reader["AntiAirDogfight"]);
+                weapon.stWeaponCode.bTorpedoPatternRunning = Convert.ToBoolean(reader["TorpedoPatternRunning"]);
+                weapon.stWeaponCode.bTorpedoStraightRunningTimeDetonation = Convert.ToBoolean(reader["TorpedoStraightRunningTimeDetonation"]);
+                weapon.stWeaponCode.bTorpedoStraightRunning = Convert.ToBoolean(reader["TorpedoStraightRunning"]);
+                weapon.stWeaponCode.bTorpedoWakeHoming = Convert.ToBoolean(reader["TorpedoWakeHoming"]);
+                weapon.stWeaponCode.bBallisticMissileRocketBooster = Convert.ToBoolean(reader["BallisticMissileRocketBooster"]);
             }
             using (SqliteCommand command = CreateCommand(connection, "SELECT w.ID, w.Name, w.Type, w.Caliber, w.ExpType, w.PayloadWeaponID FROM WeaponWarheads ww JOIN Warhead w ON w.ID = ww.WarheadID WHERE ww.WeaponID = @ID ORDER BY ww.rowid", weaponDBID))
             using (SqliteDataReader reader = command.ExecuteReader())
@@ -132,11 +132,11 @@ namespace JalriVo.DAL
                 while (reader.Read())
                 {
                     Warhead warhead = new Warhead(weapon, reader.GetInt32(0), reader.GetString(1));
-                    warhead.warheadType_0 = (Warhead.EWarheadType)reader.GetInt16(2);
-                    warhead.warheadCaliber_0 = (Warhead.EWarheadCaliber)reader.GetInt16(3);
+                    warhead.eWarheadType = (Warhead.EWarheadType)reader.GetInt16(2);
+                    warhead.eWarheadCaliber = (Warhead.EWarheadCaliber)reader.GetInt16(3);
                     warhead.eExpType = (Warhead.EExpType)reader.GetInt16(4);
                     warhead.nPayloadWeaponID = reader.GetInt32(5);
-                    ArrayOperate.AddWarhead(ref weapon.warhead_0, warhead);
+                    ArrayOperate.AddWarhead(ref weapon.arrWarhead, warhead);
                 }
             }
             foreach (int sensorID in QueryIDs(connection, "SELECT SensorID FROM WeaponSensors WHERE WeaponID = @ID ORDER BY rowid", weaponDBID))
@@ -147,7 +147,7 @@ namespace JalriVo.DAL
             }
             foreach (int sensorID in QueryIDs(connection, "SELECT SensorID FROM WeaponIlluminators WHERE WeaponID = @ID ORDER BY rowid", weaponDBID))
             {
-                weapon.hashSet_0.Add(sensorID);
+                weapon.hashIlluminatorIDs.Add(sensorID);
             }
             using (SqliteCommand command = CreateCommand(connection, "SELECT c.ID, c.Name FROM WeaponCommDevices wc JOIN CommDevice c ON c.ID = wc.CommDeviceID WHERE wc.WeaponID = @ID ORDER BY wc.rowid", weaponDBID))
             using (SqliteDataReader reader = command.ExecuteReader())
