@@ -334,8 +334,8 @@ namespace Tests
         public void WinchesterShotgunText_ComesFromTheDatabaseForOtherCodes()
         {
             TestDB.Execute(scenario, "INSERT INTO LoadoutWinchesterShotgun (ID, Description) VALUES (@p0, @p1)", 6001, "返回基地");
-            Assert.Equal("返回基地", Aircraft.smethod_13(1, 6001, Loadout.ELoadoutRole.const_0, scenario));
-            Assert.Equal("", Aircraft.smethod_13(1, 6002, Loadout.ELoadoutRole.const_0, scenario));
+            Assert.Equal("返回基地", Aircraft.WinchesterShotgunDescription(1, 6001, Loadout.ELoadoutRole.const_0, scenario));
+            Assert.Equal("", Aircraft.WinchesterShotgunDescription(1, 6002, Loadout.ELoadoutRole.const_0, scenario));
         }
     }
 }

@@ -59,8 +59,8 @@ namespace Tests
             Assert.Equal(1e-7 * 60.0, Math2.DistanceHoriz(10.0, 20.0, 10.0000001, 20.0), 9);
 
             MathCoordEx.STCoor2 point = new MathCoordEx.STCoor2(10.0, 20.0);
-            Assert.Equal(60.0, MathCoordEx.smethod_9(point, new MathCoordEx.STCoor2(11.0, 20.0), 0.0, 0.0), 6);
-            Assert.Equal(1.0, MathCoordEx.smethod_9(point, point, 0.0, 1852.0), 9);
+            Assert.Equal(60.0, MathCoordEx.Distance(point, new MathCoordEx.STCoor2(11.0, 20.0), 0.0, 0.0), 6);
+            Assert.Equal(1.0, MathCoordEx.Distance(point, point, 0.0, 1852.0), 9);
         }
 
         [Fact]

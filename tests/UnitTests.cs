@@ -232,8 +232,8 @@ namespace Tests
             Assert.Equal(800, Aircraft.smethod_12(100));
             Assert.Equal(3200, Aircraft.smethod_12(150));
 
-            Assert.Equal("弹药用尽：当任务相关武器消耗完毕后返回基地。允许使用空对空航炮伺机攻击。", Aircraft.smethod_13(1, 2002, Loadout.ELoadoutRole.const_7, scenario));
-            Assert.Equal("弹药用尽：当任务相关武器消耗完毕后返回基地。立即脱离战斗。", Aircraft.smethod_13(1, 2002, Loadout.ELoadoutRole.const_0, scenario));
+            Assert.Equal("弹药用尽：当任务相关武器消耗完毕后返回基地。允许使用空对空航炮伺机攻击。", Aircraft.WinchesterShotgunDescription(1, 2002, Loadout.ELoadoutRole.const_7, scenario));
+            Assert.Equal("弹药用尽：当任务相关武器消耗完毕后返回基地。立即脱离战斗。", Aircraft.WinchesterShotgunDescription(1, 2002, Loadout.ELoadoutRole.const_0, scenario));
         }
 
         [Fact]

@@ -171,7 +171,7 @@ namespace JalriVo
 
         public bool bHelmetMountedSightDisplay;
 
-        public GlobalVariables.EAircraftSizeClass aircraftSizeClass_0;
+        public GlobalVariables.EAircraftSizeClass eAircraftSizeClass;
 
         public GlobalVariables.ERunwayLengthCode eRunwayLengthCode;
 
@@ -213,7 +213,7 @@ namespace JalriVo
             return GetLoadout().fCargo_Area;
         }
 
-        public static string smethod_13(int loadoutID, int winchesterShotgun, Loadout.ELoadoutRole loadoutRole, Scenario scenario)
+        public static string WinchesterShotgunDescription(int loadoutID, int winchesterShotgun, Loadout.ELoadoutRole loadoutRole, Scenario scenario)
         {
             switch (winchesterShotgun)
             {

@@ -20,7 +20,7 @@ namespace JalriVo
             return eCurrentType;
         }
 
-        public object method_25()
+        public object GetCurrentObject()
         {
             if (eCurrentType == ECurrentType.const_2)
             {
@@ -38,10 +38,10 @@ namespace JalriVo
             switch (GetCurrentType())
             {
                 case ECurrentType.const_2:
-                    ((Weapon)method_25()).GenID();
+                    ((Weapon)GetCurrentObject()).GenID();
                     break;
                 case ECurrentType.const_1:
-                    ((ComponentMount)method_25()).GenID();
+                    ((ComponentMount)GetCurrentObject()).GenID();
                     break;
             }
             base.GenID();

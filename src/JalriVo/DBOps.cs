@@ -22,7 +22,7 @@ namespace JalriVo
         /// Makes the database folder and the database when they are missing, and gives the database
         /// every table of the schema that ships with the library that it lacks.
         /// </summary>
-        public static void smethod_6()
+        public static void InitDB()
         {
             if (!Directory.Exists(GameGeneral.sDBPath))
             {

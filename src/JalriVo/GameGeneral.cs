@@ -59,7 +59,7 @@ namespace JalriVo
 
         /// <summary>
         /// Creates the missing folders. The logs folder is made only after the database step, so
-        /// that step cannot rely on it. bTest is cleared before smethod_6 runs.
+        /// that step cannot rely on it. bTest is cleared before InitDB runs.
         /// </summary>
         public static void Init()
         {
@@ -68,7 +68,7 @@ namespace JalriVo
                 Directory.CreateDirectory(sAttachmentRepoPath);
             }
             DBOps.bTest = false;
-            DBOps.smethod_6();
+            DBOps.InitDB();
             if (!Directory.Exists(sLogsPath))
             {
                 Directory.CreateDirectory(sLogsPath);

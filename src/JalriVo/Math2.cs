@@ -152,7 +152,7 @@ namespace JalriVo
 			flag = (num == 0f && (fLatitude1 != fLatitude2 || fLongitude1 != fLongitude2));
 			if (flag)
 			{
-				num = (float)MathCoordEx.smethod_9(new MathCoordEx.STCoor2(fLatitude1, fLongitude1), 
+				num = (float)MathCoordEx.Distance(new MathCoordEx.STCoor2(fLatitude1, fLongitude1), 
 					new MathCoordEx.STCoor2(fLatitude2, fLongitude2), 0.0, 0.0);
 			}
 			return num;

@@ -23,7 +23,7 @@ namespace JalriVo
         /// Math2.DistanceHoriz stays exact for points a few metres apart; 60 nm make one degree,
         /// as there.
         /// </summary>
-        public static double smethod_9(STCoor2 point1, STCoor2 point2, double fAltitude1, double fAltitude2)
+        public static double Distance(STCoor2 point1, STCoor2 point2, double fAltitude1, double fAltitude2)
         {
             double fSinLat = Math2.SinDegree((point2.fLatitude - point1.fLatitude) / 2.0);
             double fSinLon = Math2.SinDegree((point2.fLongitude - point1.fLongitude) / 2.0);

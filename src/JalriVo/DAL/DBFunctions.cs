@@ -220,7 +220,7 @@ namespace JalriVo.DAL
 
         /// <summary>
         /// The text of a winchester or shotgun code; an empty string for a code that is not in the
-        /// database. The loadout, scenario, flag and role that Aircraft.smethod_13 passes on do not
+        /// database. The loadout, scenario, flag and role that Aircraft.WinchesterShotgunDescription passes on do not
         /// change the text.
         /// </summary>
         public static string QueryEnumLoadoutWinchesterShotgunDescription(int loadoutID, int winchesterShotgun, ref SqliteConnection connection, Scenario scenario, bool bool_0, Loadout.ELoadoutRole loadoutRole)
