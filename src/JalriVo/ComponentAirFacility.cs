@@ -37,7 +37,7 @@ namespace JalriVo
         {
             Name = name;
             eFacilityType = facilityType;
-            eAircraftSizeClass = (GlobalVariables.EAircraftSizeClass)(byte)aircraftSizeClass;
+            eAircraftSizeClass = (GlobalVariables.EAircraftSizeClass)aircraftSizeClass;
             eRunwayLengthCode = runwayLengthCode;
             mAircraftDict = new Lazy<ConcurrentDictionary<string, Aircraft>>();
             nCapacity = capacity;

@@ -65,21 +65,21 @@ namespace JalriVo
     /// </summary>
     public enum EPropulsionType : short
     {
-      eNone = 1001, // 0x000003E9
-      eTurbojet = 2001, // 0x000007D1
-      eTurbofan = 2002, // 0x000007D2
-      eTurboprop = 2003, // 0x000007D3
-      ePiston = 2004, // 0x000007D4
-      eHeloTurboshaft = 2005, // 0x000007D5
-      eDiesel = 3001, // 0x00000BB9
-      eSteam = 3002, // 0x00000BBA
-      eGasTurbine = 3003, // 0x00000BBB
-      eNuclear = 3004, // 0x00000BBC
-      eElectric = 4001, // 0x00000FA1
-      eAirIndependent = 4002, // 0x00000FA2
-      eRocket = 5001, // 0x00001389
-      eTorpedoEngine = 5002, // 0x0000138A
-      eWeaponCoast = 5003, // 0x0000138B
+      eNone = 1001,
+      eTurbojet = 2001,
+      eTurbofan = 2002,
+      eTurboprop = 2003,
+      ePiston = 2004,
+      eHeloTurboshaft = 2005,
+      eDiesel = 3001,
+      eSteam = 3002,
+      eGasTurbine = 3003,
+      eNuclear = 3004,
+      eElectric = 4001,
+      eAirIndependent = 4002,
+      eRocket = 5001,
+      eTorpedoEngine = 5002,
+      eWeaponCoast = 5003,
     }
   }
 }

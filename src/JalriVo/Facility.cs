@@ -103,42 +103,42 @@ namespace JalriVo
         /// </summary>
         public override ComponentCommDevice[] GetCommDeviceArr()
         {
-            ComponentCommDevice[] arrCommDevice_ = null;
+            ComponentCommDevice[] commDevices = null;
             try
             {
                 if (this.bMountsAreAimpoints)
                 {
-                    ComponentCommDevice[] _ComponentCommDevice = null;
+                    ComponentCommDevice[] mountCommDevices = null;
                     List<ComponentMount>.Enumerator enumerator = GetMountList().GetEnumerator();
                     while (enumerator.MoveNext())
                     {
-                        ComponentMount componentMount_ = enumerator.Current;
-                        if (componentMount_.ComponentStatus() == PlatformComponent.EComponentStatus.Operational)
+                        ComponentMount componentMount = enumerator.Current;
+                        if (componentMount.ComponentStatus() == PlatformComponent.EComponentStatus.Operational)
                         {
-                            foreach (ComponentCommDevice componentCommDevice in componentMount_.arrCommDevice)
+                            foreach (ComponentCommDevice componentCommDevice in componentMount.arrCommDevice)
                             {
-                                if (Information.IsNothing(_ComponentCommDevice))
+                                if (Information.IsNothing(mountCommDevices))
                                 {
-                                    _ComponentCommDevice = this.CopyCommDeviceArr();
+                                    mountCommDevices = this.CopyCommDeviceArr();
                                 }
-                                BELREREX.ArrayOperate.AddComponentCommDevice(ref _ComponentCommDevice, componentCommDevice);
+                                BELREREX.ArrayOperate.AddComponentCommDevice(ref mountCommDevices, componentCommDevice);
                             }
                         }
                     }
-                    if (!Information.IsNothing(_ComponentCommDevice))
+                    if (!Information.IsNothing(mountCommDevices))
                     {
-                        arrCommDevice_ = _ComponentCommDevice;
+                        commDevices = mountCommDevices;
                     }
                     else
                     {
-                        arrCommDevice_ = base.arrCommDevice;
+                        commDevices = base.arrCommDevice;
                     }
                 }
                 else
                 {
-                    arrCommDevice_ = base.GetCommDeviceArr();
+                    commDevices = base.GetCommDeviceArr();
                 }
-                return arrCommDevice_;
+                return commDevices;
             }
             catch (Exception ex)
             {
@@ -147,7 +147,7 @@ namespace JalriVo
                 GameGeneral.OutException(ref exception_);
                 if (Debugger.IsAttached) Debugger.Break();
             }
-            return arrCommDevice_;
+            return commDevices;
         }
 
         public override int MastHeight()
@@ -162,58 +162,49 @@ namespace JalriVo
         /// </summary>
         public override int Height()
         {
-            Facility.EFacilityCategory efacilityCategory_ = this.eFacilityCategory;
-            int _returnValue;
-            if (efacilityCategory_ == Facility.EFacilityCategory.Building_Underground)
+            int nHeight;
+            if (this.eFacilityCategory == Facility.EFacilityCategory.Building_Underground)
             {
-                _returnValue = 0;
+                nHeight = 0;
             }
-            else if (efacilityCategory_ == Facility.EFacilityCategory.Building_Surface)
+            else if (this.eFacilityCategory == Facility.EFacilityCategory.Building_Surface)
             {
                 switch (GetTargetVisualSizeClass())
                 {
                     case GlobalVariables.ETargetVisualSizeClass.Stealthy:
-                        _returnValue = 1;
-                        return _returnValue;
+                        return 1;
                     case GlobalVariables.ETargetVisualSizeClass.VSmall:
-                        _returnValue = 4;
-                        return _returnValue;
+                        return 4;
                     case GlobalVariables.ETargetVisualSizeClass.Small:
-                        _returnValue = 6;
-                        return _returnValue;
+                        return 6;
                     case GlobalVariables.ETargetVisualSizeClass.Medium:
-                        _returnValue = 20;
-                        return _returnValue;
+                        return 20;
                     case GlobalVariables.ETargetVisualSizeClass.Large:
-                        _returnValue = 30;
-                        return _returnValue;
+                        return 30;
                     case GlobalVariables.ETargetVisualSizeClass.VLarge:
-                        _returnValue = 40;
-                        return _returnValue;
+                        return 40;
                 }
                 // A size class not listed above gives 0.
-                _returnValue = 0;
+                nHeight = 0;
             }
-            else if (efacilityCategory_ == Facility.EFacilityCategory.Mobile_Personnel)
+            else if (this.eFacilityCategory == Facility.EFacilityCategory.Mobile_Personnel)
             {
-                _returnValue = 2;
+                nHeight = 2;
             }
-            else if (efacilityCategory_ == Facility.EFacilityCategory.Mobile_Vehicle)
+            else if (this.eFacilityCategory == Facility.EFacilityCategory.Mobile_Vehicle)
             {
-                _returnValue = 4;
+                nHeight = 4;
             }
             else
             {
-                _returnValue = 0;
+                nHeight = 0;
             }
-            return _returnValue;
+            return nHeight;
         }
 
         public bool IsNonAirFacility()
         {
-            Facility.EFacilityCategory efacilityCategory_ = this.eFacilityCategory;
-            bool _returnValue = efacilityCategory_ == Facility.EFacilityCategory.Mobile_Vehicle || efacilityCategory_ == Facility.EFacilityCategory.Mobile_Personnel;
-            return _returnValue;
+            return this.eFacilityCategory == Facility.EFacilityCategory.Mobile_Vehicle || this.eFacilityCategory == Facility.EFacilityCategory.Mobile_Personnel;
         }
 
         /// <summary>
@@ -223,32 +214,32 @@ namespace JalriVo
         public override GlobalVariables.ETargetVisualSizeClass GetTargetVisualSizeClass()
         {
             float fDamagePoints = GetDamagePoints(false, null);
-            GlobalVariables.ETargetVisualSizeClass _returnValue;
+            GlobalVariables.ETargetVisualSizeClass eSizeClass;
             if (fDamagePoints > 5000f)
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.VLarge;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.VLarge;
             }
             else if (fDamagePoints > 1000f)
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.Large;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.Large;
             }
             else if (fDamagePoints > 500f)
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.Medium;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.Medium;
             }
             else if (fDamagePoints > 150f)
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.Small;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.Small;
             }
             else if (fDamagePoints > 30f)
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.VSmall;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.VSmall;
             }
             else
             {
-                _returnValue = GlobalVariables.ETargetVisualSizeClass.Stealthy;
+                eSizeClass = GlobalVariables.ETargetVisualSizeClass.Stealthy;
             }
-            return _returnValue;
+            return eSizeClass;
         }
 
         public Facility(ref Scenario theScen, string theGUID = null) : base(ref theScen, theGUID)
@@ -267,17 +258,17 @@ namespace JalriVo
         /// </summary>
         public float Cargo_Crew()
         {
-            return (float)Math.Max(1000.0, (double)this.fArea);
+            return (float)Math.Max(1000.0, this.fArea);
         }
 
         public float Cargo_Area()
         {
-            return (float)Math.Max(1000.0, (double)this.fArea);
+            return (float)Math.Max(1000.0, this.fArea);
         }
 
         public float Cargo_Mass()
         {
-            return (float)Math.Max(1000.0, (double)this.fArea);
+            return (float)Math.Max(1000.0, this.fArea);
         }
         /// <summary>
         /// The cargo type does not depend on area.

@@ -264,23 +264,23 @@ namespace JalriVo
             try
             {
                 int num = 0;
-                foreach (ActiveUnit activeUnit_ in this.GetActiveUnitDict().Values)
+                foreach (ActiveUnit activeUnit in this.GetActiveUnitDict().Values)
                 {
-                    num += activeUnit_.GetAirFacilityArr().Length;
+                    num += activeUnit.GetAirFacilityArr().Length;
                 }
 
-                ComponentAirFacility[] componentAirFacility_ = new ComponentAirFacility[num];
+                ComponentAirFacility[] airFacilities = new ComponentAirFacility[num];
                 num = 0;
-                foreach (ActiveUnit activeUnit_2 in this.GetActiveUnitDict().Values)
+                foreach (ActiveUnit activeUnit in this.GetActiveUnitDict().Values)
                 {
-                    ComponentAirFacility[] airFacilityArr = activeUnit_2.GetAirFacilityArr();
-                    for (int i = 0; i < airFacilityArr.Length; i = checked(i + 1))
+                    ComponentAirFacility[] airFacilityArr = activeUnit.GetAirFacilityArr();
+                    for (int i = 0; i < airFacilityArr.Length; i++)
                     {
-                        ComponentAirFacility componentAirFacility = componentAirFacility_[num] = airFacilityArr[i];
+                        airFacilities[num] = airFacilityArr[i];
                         num++;
                     }
                 }
-                return componentAirFacility_;
+                return airFacilities;
             }
             catch (Exception ex)
             {
@@ -290,8 +290,7 @@ namespace JalriVo
                 if (Debugger.IsAttached) Debugger.Break();
 
 
-                ComponentAirFacility[] _ComponentAirFacility = new ComponentAirFacility[0];
-                return _ComponentAirFacility;
+                return new ComponentAirFacility[0];
 
             }
 

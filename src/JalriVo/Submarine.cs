@@ -53,12 +53,12 @@ namespace JalriVo
 		/// </summary>
 		public override int MastHeight()
 		{
-			return (int)Math.Round((double)(22 + GetCurrentAltitude()));
+			return (int)Math.Round(22 + GetCurrentAltitude());
 		}
 
 		public override int Height()
 		{
-			return (int)Math.Round((double)(22 + GetCurrentAltitude()));
+			return (int)Math.Round(22 + GetCurrentAltitude());
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace JalriVo
 		{
 			// Periscope band uses rounded altitude: from -20 inclusive up to, but not including,
 			// -5.
-			return Math.Round((double)GetCurrentAltitude()) >= -20.0 && Math.Round((double)GetCurrentAltitude()) < -5.0;
+			return Math.Round(GetCurrentAltitude()) >= -20.0 && Math.Round(GetCurrentAltitude()) < -5.0;
 		}
 
 		/// <summary>
