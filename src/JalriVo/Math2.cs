@@ -41,18 +41,15 @@ namespace JalriVo
 		public static double NormalizeDegrees(double fDegree)
 		{
 			double num = fDegree;
-			bool flag = fDegree < 0.0;
-			if (flag)
+			if (fDegree < 0.0)
 			{
 				num = fDegree + 360.0;
 			}
-			flag = (fDegree > 360.0);
-			if (flag)
+			if (fDegree > 360.0)
 			{
 				num = fDegree - 360.0;
 			}
-			flag = (fDegree == 360.0);
-			if (flag)
+			if (fDegree == 360.0)
 			{
 				num = 0.0;
 			}
@@ -62,18 +59,15 @@ namespace JalriVo
 		public static float Heading360(float fHeading)
 		{
 			float num = fHeading;
-			bool flag = fHeading < 0f;
-			if (flag)
+			if (fHeading < 0f)
 			{
 				num = fHeading + 360f;
 			}
-			flag = (fHeading > 360f);
-			if (flag)
+			if (fHeading > 360f)
 			{
 				num = fHeading - 360f;
 			}
-			flag = (fHeading == 360f);
-			if (flag)
+			if (fHeading == 360f)
 			{
 				num = 0f;
 			}
@@ -82,16 +76,14 @@ namespace JalriVo
 
 		public static double LatitudePM90(ref double fLatitude)
 		{
-			bool flag = fLatitude > 90.0;
 			double result;
-			if (flag)
+			if (fLatitude > 90.0)
 			{
 				result = 180.0 - fLatitude;
 			}
 			else
 			{
-				flag = (fLatitude < -90.0);
-				if (flag)
+				if (fLatitude < -90.0)
 				{
 					result = -180.0 - fLatitude;
 				}
@@ -105,23 +97,20 @@ namespace JalriVo
 
 		public static double LongitudePM180(ref double fLongitude)
 		{
-			bool flag = fLongitude == -180.0;
 			double result;
-			if (flag)
+			if (fLongitude == -180.0)
 			{
 				result = 0.0;
 			}
 			else
 			{
-				flag = (fLongitude > 180.0);
-				if (flag)
+				if (fLongitude > 180.0)
 				{
 					result = fLongitude - 360.0;
 				}
 				else
 				{
-					flag = (fLongitude < -180.0);
-					if (flag)
+					if (fLongitude < -180.0)
 					{
 						result = fLongitude + 360.0;
 					}
@@ -141,16 +130,14 @@ namespace JalriVo
 
 		public static float DistanceHoriz(double fLatitude1, double fLongitude1, double fLatitude2, double fLongitude2)
 		{
-			var sinDegree = SinDegree(fLatitude1) * SinDegree(fLatitude2) + 
+			double cosAngle = SinDegree(fLatitude1) * SinDegree(fLatitude2) + 
 				CosDegree(fLatitude1) * CosDegree(fLatitude2) * CosDegree(fLongitude2 - fLongitude1);
-			float num = (float)Math.Abs(AcosDegree(sinDegree) * 60.0);
-			bool flag = float.IsNaN(num);
-			if (flag)
+			float num = (float)Math.Abs(AcosDegree(cosAngle) * 60.0);
+			if (float.IsNaN(num))
 			{
 				num = 0f;
 			}
-			flag = (num == 0f && (fLatitude1 != fLatitude2 || fLongitude1 != fLongitude2));
-			if (flag)
+			if (num == 0f && (fLatitude1 != fLatitude2 || fLongitude1 != fLongitude2))
 			{
 				num = (float)MathCoordEx.Distance(new MathCoordEx.STCoor2(fLatitude1, fLongitude1), 
 					new MathCoordEx.STCoor2(fLatitude2, fLongitude2), 0.0, 0.0);
