@@ -162,10 +162,7 @@ namespace JalriVo
 
         internal virtual bool IsHGV()
         {
-            if (this.GetWeaponType() == Weapon.EWeaponType.HGV)
-                return true;
-            else
-                return false;
+            return this.GetWeaponType() == Weapon.EWeaponType.HGV;
         }
 
         public override ComponentSensor[] GetSensorArr()
@@ -662,10 +659,7 @@ namespace JalriVo
         public bool method_155()
         {
             Weapon.EWeaponType weaponType = this.GetWeaponType();
-            if (weaponType >= Weapon.EWeaponType.BottomMine && weaponType <= Weapon.EWeaponType.RisingMine)
-                return true;
-            else
-                return false;
+            return weaponType >= Weapon.EWeaponType.BottomMine && weaponType <= Weapon.EWeaponType.RisingMine;
         }
 
         public float GetMaxRange()
@@ -712,10 +706,7 @@ namespace JalriVo
 
         public ActiveUnit GetFiringParent()
         {
-            if (Information.IsNothing(mFiringParent))
-                return null;
-            else
-                return mFiringParent;
+            return mFiringParent;
         }
 
         public override bool IsCarrier()
@@ -735,12 +726,7 @@ namespace JalriVo
 
         public bool CarriesRVOrHGV()
         {
-            if (this.arrWarhead.Length == 0)
-                return false;
-            else if (this.arrWarhead[0].CarriesRVOrHGV(this.mScenario))
-                return true;
-            else
-                return false;
+            return this.arrWarhead.Length != 0 && this.arrWarhead[0].CarriesRVOrHGV(this.mScenario);
         }
 
         public override double GetLongitude(bool? _HintIsOperating = new bool?())
@@ -765,18 +751,12 @@ namespace JalriVo
 
         public bool CanTargetLand()
         {
-            if (!this.cWeaponTarget.bLandStructureHardened && !this.cWeaponTarget.bLandStructureSoft && (!this.cWeaponTarget.bMobileTargetHardened && !this.cWeaponTarget.bMobileTargetSoft) && (!this.cWeaponTarget.bRunway && !this.cWeaponTarget.bRadar))
-                return false;
-            else
-                return true;
+            return this.cWeaponTarget.bLandStructureHardened || this.cWeaponTarget.bLandStructureSoft || this.cWeaponTarget.bMobileTargetHardened || this.cWeaponTarget.bMobileTargetSoft || this.cWeaponTarget.bRunway || this.cWeaponTarget.bRadar;
         }
 
         public bool CanTargetSurface()
         {
-            if (!this.cWeaponTarget.bSurfaceVessel && !this.cWeaponTarget.bRadar)
-                return false;
-            else
-                return true;
+            return this.cWeaponTarget.bSurfaceVessel || this.cWeaponTarget.bRadar;
         }
 
         public bool CanTargetRadar()
@@ -808,10 +788,7 @@ namespace JalriVo
 
         public bool IsRVOrHGV()
         {
-            if (this.GetWeaponType() == Weapon.EWeaponType.RV | this.GetWeaponType() == Weapon.EWeaponType.HGV)
-                return true;
-            else
-                return false;
+            return this.GetWeaponType() == Weapon.EWeaponType.RV || this.GetWeaponType() == Weapon.EWeaponType.HGV;
         }
 
         public override GlobalVariables.ETargetVisualSizeClass GetTargetVisualSizeClass()
@@ -883,18 +860,12 @@ namespace JalriVo
 
         public bool IsDecoy()
         {
-            if (this.eWeaponType != Weapon.EWeaponType.Decoy_Expendable && !(this.eWeaponType == Weapon.EWeaponType.Decoy_Towed) && this.eWeaponType != Weapon.EWeaponType.Decoy_Vehicle)
-                return false;
-            else
-                return true;
+            return this.eWeaponType == Weapon.EWeaponType.Decoy_Expendable || this.eWeaponType == Weapon.EWeaponType.Decoy_Towed || this.eWeaponType == Weapon.EWeaponType.Decoy_Vehicle;
         }
 
         public bool IsTank()
         {
-            if (!(this.eWeaponType == Weapon.EWeaponType.DropTank) && this.eWeaponType != Weapon.EWeaponType.FerryTank)
-                return false;
-            else
-                return true;
+            return this.eWeaponType == Weapon.EWeaponType.DropTank || this.eWeaponType == Weapon.EWeaponType.FerryTank;
         }
 
         public void ComputeGuidance()
