@@ -6,7 +6,8 @@ namespace JalriVo
     public sealed class Loadout
     {
         /// <summary>
-        /// const_1 to const_7 (2001 to 2007) are the air-to-air roles (Aircraft.WinchesterShotgunDescription).
+        /// const_1 to const_7 (2001 to 2007) are the air-to-air roles
+        /// (Aircraft.WinchesterShotgunDescription).
         /// </summary>
         public enum ELoadoutRole : short
         {

@@ -88,7 +88,7 @@ namespace JalriVo.DAL
         /// data links and targets. Every caller passes true as the last argument, and nothing here
         /// depends on it. An id that is not in the database throws.
         /// </summary>
-        public static void QueryWeapon(SqliteConnection connection, Weapon weapon, int weaponDBID, Scenario scenario, bool bool_0)
+        public static void QueryWeapon(SqliteConnection connection, Weapon weapon, int weaponDBID, Scenario scenario, bool flag)
         {
             using (SqliteCommand command = CreateCommand(connection, "SELECT * FROM Weapon WHERE ID = @ID", weaponDBID))
             using (SqliteDataReader reader = command.ExecuteReader())
@@ -220,10 +220,10 @@ namespace JalriVo.DAL
 
         /// <summary>
         /// The text of a winchester or shotgun code; an empty string for a code that is not in the
-        /// database. The loadout, scenario, flag and role that Aircraft.WinchesterShotgunDescription passes on do not
-        /// change the text.
+        /// database. The loadout, scenario, flag and role that Aircraft.WinchesterShotgunDescription
+        /// passes on do not change the text.
         /// </summary>
-        public static string QueryEnumLoadoutWinchesterShotgunDescription(int loadoutID, int winchesterShotgun, ref SqliteConnection connection, Scenario scenario, bool bool_0, Loadout.ELoadoutRole loadoutRole)
+        public static string QueryEnumLoadoutWinchesterShotgunDescription(int loadoutID, int winchesterShotgun, ref SqliteConnection connection, Scenario scenario, bool flag, Loadout.ELoadoutRole loadoutRole)
         {
             using (SqliteCommand command = CreateCommand(connection, "SELECT Description FROM LoadoutWinchesterShotgun WHERE ID = @ID", winchesterShotgun))
             {
