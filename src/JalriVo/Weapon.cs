@@ -871,7 +871,7 @@ namespace JalriVo
         public void ComputeGuidance()
         {
             if (this.GetWeaponType() == Weapon.EWeaponType.Decoy_Vehicle)
-                this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial);
+                this.mGuidance = Weapon.WeaponGuidanceType.Inertial;
             else if (this.stWeaponCode.bIlluminateAtLaunch)
             {
                 if (this.arrSensor.Length != 0)
@@ -879,23 +879,23 @@ namespace JalriVo
                     switch (this.arrSensor[0].eSensorType)
                     {
                         case ComponentSensor.Sensor_Type.LaserSpotTracker:
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.SemiActive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.SemiActive;
                             break;
                         case ComponentSensor.Sensor_Type.SemiActive:
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.SemiActive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.SemiActive;
                             break;
                         case ComponentSensor.Sensor_Type.Radar:
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.SemiActive_Plus_Active);
+                            this.mGuidance = Weapon.WeaponGuidanceType.SemiActive_Plus_Active;
                             break;
                     }
                 }
                 else if (this.GetCommDeviceArr().Count<ComponentCommDevice>() > 0)
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.TVM);
+                    this.mGuidance = Weapon.WeaponGuidanceType.TVM;
                 else
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.BeamRiding);
+                    this.mGuidance = Weapon.WeaponGuidanceType.BeamRiding;
             }
             else if (this.hashIlluminatorIDs.Count > 0 && this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0 && !this.stWeaponCode.bTerminalIllumination && this.HasRadar())
-                this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.TimesharedSemiActive_Plus_Active);
+                this.mGuidance = Weapon.WeaponGuidanceType.TimesharedSemiActive_Plus_Active;
             else if (this.stWeaponCode.bTerminalIllumination)
             {
                 if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
@@ -903,15 +903,15 @@ namespace JalriVo
                     if (this.HasInfrared())
                     {
                         if (!this.stWeaponCode.bBearingOnlyLaunch && !this.stWeaponCode.bWeaponINSNavigation && (!this.stWeaponCode.bWeaponINSGPSNavigation && !this.stWeaponCode.bWeaponTERCOMNavigation))
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Passive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.Passive;
                         else
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_Passive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.Inertial_Plus_Passive;
                     }
                     else
-                        this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_SemiActive);
+                        this.mGuidance = Weapon.WeaponGuidanceType.Inertial_Plus_SemiActive;
                 }
                 else
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Datalink_Plus_SemiActive);
+                    this.mGuidance = Weapon.WeaponGuidanceType.Datalink_Plus_SemiActive;
             }
             else if (!this.HasRadar() && !this.HasActiveSonar())
             {
@@ -920,31 +920,31 @@ namespace JalriVo
                     if (!this.stWeaponCode.bBearingOnlyLaunch && !this.stWeaponCode.bWeaponINSNavigation && (!this.stWeaponCode.bWeaponINSGPSNavigation && !this.stWeaponCode.bWeaponTERCOMNavigation))
                     {
                         if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Passive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.Passive;
                         else
-                            this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.DataLink_Plus_Passive);
+                            this.mGuidance = Weapon.WeaponGuidanceType.DataLink_Plus_Passive;
                     }
                     else if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
-                        this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_Passive);
+                        this.mGuidance = Weapon.WeaponGuidanceType.Inertial_Plus_Passive;
                     else
-                        this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.DataLink_Plus_Passive);
+                        this.mGuidance = Weapon.WeaponGuidanceType.DataLink_Plus_Passive;
                 }
                 else if (this.GetCommDeviceArr().Count<ComponentCommDevice>() > 0)
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.CommandGuided_Datalinked);
+                    this.mGuidance = Weapon.WeaponGuidanceType.CommandGuided_Datalinked;
                 else
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial);
+                    this.mGuidance = Weapon.WeaponGuidanceType.Inertial;
             }
             else if (this.stWeaponCode.bBearingOnlyLaunch)
             {
                 if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Inertial_Plus_Active);
+                    this.mGuidance = Weapon.WeaponGuidanceType.Inertial_Plus_Active;
                 else
-                    this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Datalink_Plus_Active);
+                    this.mGuidance = Weapon.WeaponGuidanceType.Datalink_Plus_Active;
             }
             else if (this.GetCommDeviceArr().Count<ComponentCommDevice>() == 0)
-                this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Active);
+                this.mGuidance = Weapon.WeaponGuidanceType.Active;
             else
-                this.mGuidance = new Weapon.WeaponGuidanceType?(Weapon.WeaponGuidanceType.Datalink_Plus_Active);
+                this.mGuidance = Weapon.WeaponGuidanceType.Datalink_Plus_Active;
         }
 
         public override float GetCurrentAltitude(bool DoSanityCheck = false)
