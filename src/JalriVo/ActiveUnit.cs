@@ -177,9 +177,9 @@ namespace JalriVo
 
 		protected ComponentSensor[] arrSensor;
 
-		public static Func<ComponentSensor, bool> _ComponentSensorFunc1;
+		public static Func<ComponentSensor, bool> _IsDeMineFunc;
 
-		public static Func<ComponentSensor, bool> _ComponentSensorFunc5;
+		public static Func<ComponentSensor, bool> _CannotBeActiveFunc;
 
 		public bool bIsHypothetical;
 
@@ -425,14 +425,14 @@ namespace JalriVo
 		{
 			ComponentSensor[] source = arrSensor;
 			Func<ComponentSensor, bool> predicate;
-			if (_ComponentSensorFunc1 == null)
+			if (_IsDeMineFunc == null)
 			{
 				predicate = sensor => sensor.IsDeMine();
-				_ComponentSensorFunc1 = predicate;
+				_IsDeMineFunc = predicate;
 			}
 			else
 			{
-				predicate = _ComponentSensorFunc1;
+				predicate = _IsDeMineFunc;
 			}
 			return Enumerable.ToList(Enumerable.Where(source, predicate));
 		}
@@ -624,14 +624,14 @@ namespace JalriVo
 		{
 			ComponentSensor[] sensorArr = GetSensorArr();
 			Func<ComponentSensor, bool> predicate;
-			if (_ComponentSensorFunc5 == null)
+			if (_CannotBeActiveFunc == null)
 			{
 				predicate = sensor => !sensor.CanBeActive();
-				_ComponentSensorFunc5 = predicate;
+				_CannotBeActiveFunc = predicate;
 			}
 			else
 			{
-				predicate = _ComponentSensorFunc5;
+				predicate = _CannotBeActiveFunc;
 			}
 			return Enumerable.Count(Enumerable.Where(sensorArr, predicate)) > 0;
 		}
