@@ -111,7 +111,8 @@ CREATE TABLE IF NOT EXISTS Signatures (
     Top REAL NOT NULL DEFAULT 0
 );
 
--- Texts of the winchester and shotgun codes that Aircraft.WinchesterShotgunDescription does not hold itself.
+-- Texts of the winchester and shotgun codes that Aircraft.WinchesterShotgunDescription does not
+-- hold itself.
 CREATE TABLE IF NOT EXISTS LoadoutWinchesterShotgun (
     ID INTEGER PRIMARY KEY,
     Description TEXT NOT NULL DEFAULT ''

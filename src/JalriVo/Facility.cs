@@ -87,12 +87,12 @@ namespace JalriVo
         private ComponentCommDevice[] CopyCommDeviceArr()
         {
             // The copy is a separate array, so appending to it leaves arrCommDevice as it was.
-            ComponentCommDevice[] componentCommDevice_ = new ComponentCommDevice[this.arrCommDevice.Length];
+            ComponentCommDevice[] commDevices = new ComponentCommDevice[this.arrCommDevice.Length];
             if (this.arrCommDevice.Length != 0)
             {
-                Array.Copy(this.arrCommDevice, componentCommDevice_, this.arrCommDevice.Length);
+                Array.Copy(this.arrCommDevice, commDevices, this.arrCommDevice.Length);
             }
-            return componentCommDevice_;
+            return commDevices;
         }
 
         /// <summary>
